@@ -242,6 +242,9 @@ namespace Guna.UI2.WinForms
         public BorderColorState FocusedState { get; } = new BorderColorState();
         public ShadowDecoration ShadowDecoration { get; } = new ShadowDecoration();
 
+        // A plain ComboBox takes no transparent background, so the callers' Transparent is left out.
+        public override Color BackColor { get => base.BackColor; set { if (value.A == 255) base.BackColor = value; } }
+
         // The callers set DrawMode.OwnerDrawFixed and draw nothing themselves, so the items are drawn here.
         protected override void OnDrawItem(DrawItemEventArgs e)
         {

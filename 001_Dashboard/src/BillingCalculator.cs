@@ -165,19 +165,19 @@ namespace Dashboard
                 {
                     if (contract.eib)
                     {
-                        FileLogger.Log(StringTable.dwg() + contract.ehd + StringTable.dwh() + contract.ehe + StringTable.dwi() + contract.eih + StringTable.dwj() + contract.eik.ToString(StringTable.cmt()) + StringTable.dwk() + contract.eil.ToString(StringTable.cmt()));
+                        FileLogger.Log(StringTable.dwg() + contract.ehd + StringTable.dwh() + contract.Offer + StringTable.dwi() + contract.eih + StringTable.dwj() + contract.eik.ToString(StringTable.cmt()) + StringTable.dwk() + contract.eil.ToString(StringTable.cmt()));
                     }
                 }
                 FileLogger.Log(StringTable.dwl() + contractCount);
                 BigInteger conditionCosts = BigInteger.Zero;
                 foreach (Contract item in wallet.Contracts)
                 {
-                    // Null contracts and contracts with a null ehe are skipped and cost nothing.
-                    // Any other contract costs 65000 when eiz >= 250 or eit >= 6000, and 35000
+                    // Null contracts and contracts with a null Offer are skipped and cost nothing.
+                    // Any other contract costs 65000 when Capacity >= 250 or Range >= 6000, and 35000
                     // otherwise.
-                    if (item?.ehe != null)
+                    if (item?.Offer != null)
                     {
-                        int cost = ((item.ehe.eiz >= 250 || !(item.ehe.eit < 6000)) ? 65000 : 35000);
+                        int cost = ((item.Offer.Capacity >= 250 || !(item.Offer.Range < 6000)) ? 65000 : 35000);
                         conditionCosts += cost;
                     }
                 }
@@ -392,7 +392,7 @@ namespace Dashboard
             List<SimulationRun> activeRuns = wallet.Events?.Where(x => x != null && !x.IsLocked).ToList() ?? new List<SimulationRun>();
             int activeCount = activeRuns.Count;
             int longRuns = activeRuns.Count(x => x.Hours >= 6.0);
-            int highTierRuns = activeRuns.Count(x => x.Region?.ehe != null && (x.Region.ehe.eiz >= 250 || !(x.Region.ehe.eit < 6000)));
+            int highTierRuns = activeRuns.Count(x => x.Region?.Offer != null && (x.Region.Offer.Capacity >= 250 || !(x.Region.Offer.Range < 6000)));
             decimal longShare = ((activeCount > 0) ? ((decimal)longRuns / (decimal)activeCount) : decimal.Zero);
             decimal highTierShare = ((activeCount > 0) ? ((decimal)highTierRuns / (decimal)activeCount) : decimal.Zero);
             // Each factor blends linearly between 1.0 and its maximum by share. For example, half

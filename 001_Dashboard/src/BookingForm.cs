@@ -172,7 +172,7 @@ namespace Dashboard
                 AppConfig.bdo(StringTable.ckd(), this);
             }
 
-            if (ProfileStore.ekc == null || ProfileStore.ekc.Count == 0)
+            if (ProfileStore.Entries == null || ProfileStore.Entries.Count == 0)
             {
                 ProfileStore.bpj(StringTable.cke());
             }
@@ -189,7 +189,7 @@ namespace Dashboard
 
             // Regions are trimmed and compared case-insensitively. "Europe" and " europe" become
             // one entry, and the first spelling seen is the one kept.
-            foreach (var continent in ProfileStore.ekc.Values
+            foreach (var continent in ProfileStore.Entries.Values
                          .Where(entry => entry != null && !string.IsNullOrWhiteSpace(entry.eju))
                          .Select(entry => entry.eju.Trim())
                          .Distinct(StringComparer.OrdinalIgnoreCase)
@@ -224,7 +224,7 @@ namespace Dashboard
 
             // Airports without an ejr code are skipped. They are sorted by ejt, then by ejr, both
             // case-insensitive.
-            var airports = ProfileStore.ekc.Values
+            var airports = ProfileStore.Entries.Values
                 .Where(airport => airport != null)
                 .Where(airport => !string.IsNullOrWhiteSpace(airport.ejr))
                 .Where(airport => string.IsNullOrWhiteSpace(selectedRegion) ||
@@ -336,9 +336,9 @@ namespace Dashboard
             var selectedAirport = airportComboBox.SelectedItem as ListItem;
             var departureAirport = selectedAirport?.Record;
             // Fallback chain for the home airport code: the selected airport, then the first key
-            // in ProfileStore.ekc, then a fixed string. A code is set even when the airport list
+            // in ProfileStore.Entries, then a fixed string. A code is set even when the airport list
             // is empty.
-            var airportCode = departureAirport?.ejr ?? ProfileStore.ekc.Keys.FirstOrDefault() ?? StringTable.ckw();
+            var airportCode = departureAirport?.ejr ?? ProfileStore.Entries.Keys.FirstOrDefault() ?? StringTable.ckw();
             // The region combo wins over the airport's own eju. With no regions, the airport's eju
             // is used, and failing that a fixed string.
             var region = regionComboBox.SelectedItem?.ToString() ?? departureAirport?.eju ?? StringTable.ckx();

@@ -186,21 +186,21 @@ namespace Dashboard
             decimal credit, cost;
             foreach (var contract in contracts)
             {
-                // Contracts with a null ehe are counted in the totals above but add neither paid
+                // Contracts with a null Offer are counted in the totals above but add neither paid
                 // amount nor fee, so the cost can leave out a paid contract that the paid count
                 // includes.
-                if (contract != null && contract.ehe != null)
+                if (contract != null && contract.Offer != null)
                 {
                     if (contract.eib)
                     {
                         paidTotal += contract.eil;
                     }
 
-                    // A contract adds the higher fee of 65000 when ehe.eiz is at least 250 or
-                    // ehe.eit is at least 6000, otherwise 35000. Example: one paid contract with
-                    // eil 100000 and eiz 300, plus one unpaid contract with eiz 100 and eit 5000,
+                    // A contract adds the higher fee of 65000 when Offer.Capacity is at least 250 or
+                    // Offer.Range is at least 6000, otherwise 35000. Example: one paid contract with
+                    // eil 100000 and Capacity 300, plus one unpaid contract with Capacity 100 and Range 5000,
                     // gives cost 100000 + 65000 + 35000 = 200000.
-                    var expensiveRange = contract.ehe.eiz >= 250 || !(contract.ehe.eit < 6000);
+                    var expensiveRange = contract.Offer.Capacity >= 250 || !(contract.Offer.Range < 6000);
                     fees += expensiveRange ? 65000m : 35000m;
                 }
             }

@@ -188,10 +188,10 @@ public static class FareCalculator
 
         // Capping happens per tier, so excess demand in one tier never spills into another tier's
         // spare capacity.
-        p.CappedTier1 = Math.Min(margin.Tier1Capacity, bucket1);
-        p.CappedTier2 = Math.Min(margin.Tier2Capacity, bucket2);
-        p.CappedTier3 = Math.Min(margin.Tier3Capacity, bucket3);
-        p.CappedTier4 = Math.Min(margin.Tier4Capacity, bucket4);
+        p.CappedTier1 = Math.Min(margin.TierA, bucket1);
+        p.CappedTier2 = Math.Min(margin.TierB, bucket2);
+        p.CappedTier3 = Math.Min(margin.TierC, bucket3);
+        p.CappedTier4 = Math.Min(margin.TierD, bucket4);
 
         // The divisor is at least 1, so zero or negative capacity cannot cause a division by zero.
         // Coverage is then capped at 1.

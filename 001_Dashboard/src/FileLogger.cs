@@ -13,7 +13,7 @@ namespace Dashboard
         /// </summary>
         public static void Log(string message)
         {
-            if (!ApiClient.iy.eqr)
+            if (!ApiClient.Settings.EnableLogs)
             {
                 return;
             }
@@ -170,7 +170,7 @@ namespace Dashboard
             }
 
             double elapsed = (current - start).TotalMinutes;
-            double percent = Math.Clamp(elapsed / total, 0, 1) * 100.0;
+            double percent = Math.Min(Math.Max(elapsed / total, 0), 1) * 100.0;
 
             return (int)Math.Round(percent, MidpointRounding.AwayFromZero);
         }
@@ -191,7 +191,7 @@ namespace Dashboard
             {
             }
 
-            return Math.Clamp(count, 0, maxMonths);
+            return Math.Min(Math.Max(count, 0), maxMonths);
         }
 
         /// <summary>

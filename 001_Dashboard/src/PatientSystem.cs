@@ -214,7 +214,7 @@ namespace Dashboard
                         // The game time is treated as home-base local time. The home UTC offset is
                         // removed and the arrival airport's offset is applied, giving arrival
                         // local time. An unknown code counts as offset 0.
-                        DateTime current = owner.Calendar?.GetCurrentTime() ?? now;
+                        DateTime current = owner.Calendar?.ToDateTime() ?? now;
                         CodeEntry homeEntry = ProfileStore.FindByCode(owner.DisplayName);
                         int homeOffset = ((homeEntry != null) ? homeEntry.UtcOffsetHours : 0);
                         DateTime utcTime = current.AddHours(-(double)homeOffset);
@@ -341,7 +341,7 @@ namespace Dashboard
             {
             }
             DateTime now = DateTime.Now;
-            DateTime current = AppState.Simulation.Calendar?.GetCurrentTime() ?? now;
+            DateTime current = AppState.Simulation.Calendar?.ToDateTime() ?? now;
             return BillingCalculator.ComputeSecondaryCharge(status, current);
         }
 

@@ -15,7 +15,7 @@ public partial class ReceiptForm : Form
 
         // Every field read below assumes a contract is present.
         _contract = contract ?? throw new ArgumentNullException(nameof(contract));
-        Text = TranslationManager.CurrentLanguage("release_notes_dialog.title");
+        Text = LocalizationManager.T("release_notes_dialog.title");
 
         FormBorderStyle = FormBorderStyle.None;
         StartPosition = FormStartPosition.CenterParent;
@@ -23,7 +23,7 @@ public partial class ReceiptForm : Form
         ClientSize = new Size(760, 660);
         BackColor = Color.FromArgb(17, 25, 44);
         ForeColor = Color.White;
-        Font = new Font(AppFonts.Football, 9f);
+        Font = new Font(LocalizationManager.GetCurrentFont(), 9f);
         // Double-buffered user painting limits flicker on the borderless, rounded window.
         SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint, true);
         UpdateStyles();
@@ -82,26 +82,26 @@ public partial class ReceiptForm : Form
         {
             Text = string.IsNullOrEmpty(_contract.PlayerName)
                 ? _contract.AirlineName
-                : string.Concat(_contract.AirlineName, " ", _contract.PlayerName, TranslationManager.CurrentLanguage("ui.parentheses.close")),
+                : string.Concat(_contract.AirlineName, " ", _contract.PlayerName, LocalizationManager.T("ui.parentheses.close")),
             Dock = DockStyle.Fill,
             ForeColor = Color.White,
-            Font = new Font(AppFonts.FootballBold, 13f, FontStyle.Bold),
+            Font = new Font(LocalizationManager.GetBoldFont(), 13f, FontStyle.Bold),
             TextAlign = ContentAlignment.MiddleLeft,
             BackColor = Color.Transparent
         };
 
         var status = new Label
         {
-            Text = TranslationManager.CurrentLanguage("release_notes_dialog.viewing_notes_from_the_past"),
+            Text = LocalizationManager.T("release_notes_dialog.viewing_notes_from_the_past"),
             Dock = DockStyle.Fill,
             ForeColor = Color.FromArgb(193, 208, 235),
-            Font = new Font(AppFonts.Football, 9f),
+            Font = new Font(LocalizationManager.GetCurrentFont(), 9f),
             TextAlign = ContentAlignment.MiddleLeft,
             BackColor = Color.Transparent
         };
 
-        var numberFormat = TranslationManager.CurrentLanguage("release_notes_dialog.number_format");
-        var amountFormat = TranslationManager.CurrentLanguage("release_notes_dialog.amount_format");
+        var numberFormat = LocalizationManager.T("release_notes_dialog.number_format");
+        var amountFormat = LocalizationManager.T("release_notes_dialog.amount_format");
         Label? statusLabel = null;
 
         var actionRow = new TableLayoutPanel
@@ -136,9 +136,9 @@ public partial class ReceiptForm : Form
         {
             var retirementButton = new Guna2Button
             {
-                Text = TranslationManager.CurrentLanguage("release_notes_dialog.retirement_card"),
+                Text = LocalizationManager.T("release_notes_dialog.retirement_card"),
                 Width = 132, Height = 30, Margin = new Padding(0, 6, 10, 6),
-                Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold),
+                Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold),
                 FillColor = Color.FromArgb(45, 62, 98)
             };
             ThemeHelper.ApplyButtonStyle(retirementButton);
@@ -146,9 +146,9 @@ public partial class ReceiptForm : Form
 
             reviewButton = new Guna2Button
             {
-                Text = TranslationManager.CurrentLanguage("release_notes_dialog.fleet_review"),
+                Text = LocalizationManager.T("release_notes_dialog.fleet_review"),
                 Width = 132, Height = 30, Margin = new Padding(0, 6, 10, 6),
-                Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold),
+                Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold),
                 FillColor = Color.FromArgb(45, 62, 98)
             };
             ThemeHelper.ApplyButtonStyle(reviewButton);
@@ -160,8 +160,8 @@ public partial class ReceiptForm : Form
 
         var closeButton = new Guna2Button
         {
-            Text = TranslationManager.CurrentLanguage("common.close"), Width = 112, Height = 30, Margin = new Padding(0, 6, 0, 6),
-            Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold),
+            Text = LocalizationManager.T("common.close"), Width = 112, Height = 30, Margin = new Padding(0, 6, 0, 6),
+            Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold),
             FillColor = Color.FromArgb(45, 62, 98)
         };
         ThemeHelper.ApplyButtonStyle(closeButton);
@@ -205,7 +205,7 @@ public partial class ReceiptForm : Form
             }
 
             var margin = FeeCalculator.GetAdjustedFees(_contract);
-            statusLabel.Text = margin.Count.ToString(numberFormat);
+            statusLabel.Text = margin.TotalCapacity.ToString(numberFormat);
         }
 
         // The figure is recomputed only when the editor returns OK, so a cancelled edit leaves the
@@ -231,7 +231,7 @@ public partial class ReceiptForm : Form
                 Text = label,
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleLeft,
-                Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold),
+                Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold),
                 ForeColor = Color.White,
                 BackColor = Color.FromArgb(45, 62, 98),
                 BorderStyle = BorderStyle.FixedSingle,
@@ -248,7 +248,7 @@ public partial class ReceiptForm : Form
         {
             // Rows whose value is null, blank or equal to the translated placeholder text are left
             // out entirely, with no label cell either.
-            if (string.IsNullOrWhiteSpace(value) || value == TranslationManager.CurrentLanguage("release_notes_dialog._"))
+            if (string.IsNullOrWhiteSpace(value) || value == LocalizationManager.T("release_notes_dialog._"))
             {
                 return;
             }
@@ -261,7 +261,7 @@ public partial class ReceiptForm : Form
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleLeft,
                 ForeColor = Color.FromArgb(218, 228, 245),
-                Font = new Font(AppFonts.Football, 9f),
+                Font = new Font(LocalizationManager.GetCurrentFont(), 9f),
                 AutoSize = true,
                 Margin = new Padding(0, 1, 0, 1)
             }, 0, row);
@@ -271,7 +271,7 @@ public partial class ReceiptForm : Form
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleLeft,
                 ForeColor = Color.White,
-                Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold),
+                Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold),
                 AutoSize = true,
                 Margin = new Padding(0, 1, 0, 1)
             }, 1, row);
@@ -287,7 +287,7 @@ public partial class ReceiptForm : Form
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleLeft,
                 ForeColor = Color.FromArgb(218, 228, 245),
-                Font = new Font(AppFonts.Football, 9f),
+                Font = new Font(LocalizationManager.GetCurrentFont(), 9f),
                 AutoSize = true,
                 Margin = new Padding(0, 1, 0, 1)
             }, 0, row);
@@ -295,67 +295,67 @@ public partial class ReceiptForm : Form
             value.Dock = DockStyle.Fill;
             value.TextAlign = ContentAlignment.MiddleLeft;
             value.ForeColor = Color.White;
-            value.Font = new Font(AppFonts.FootballBold, 9f, FontStyle.Bold);
+            value.Font = new Font(LocalizationManager.GetBoldFont(), 9f, FontStyle.Bold);
             value.AutoSize = true;
             value.Margin = new Padding(0, 1, 0, 1);
             detailsTable.Controls.Add(value, 1, row);
         }
 
-        AddSection(TranslationManager.CurrentLanguage("release_notes_dialog.account"));
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.player"), _contract.PlayerName);
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.airline"), _contract.AirlineName);
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.airline_type"), _contract.AirlineType.ToString());
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.charge_kind"), _contract.Kind.ToString());
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.league_division"), _contract.LeagueDivision.ToString(numberFormat));
-        AddSection(TranslationManager.CurrentLanguage("release_notes_dialog.airlines_in_league"));
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.company"), _contract.CompanyName);
+        AddSection(LocalizationManager.T("release_notes_dialog.account"));
+        AddRow(LocalizationManager.T("release_notes_dialog.player"), _contract.PlayerName);
+        AddRow(LocalizationManager.T("release_notes_dialog.airline"), _contract.AirlineName);
+        AddRow(LocalizationManager.T("release_notes_dialog.airline_type"), _contract.AirlineType.ToString());
+        AddRow(LocalizationManager.T("release_notes_dialog.charge_kind"), _contract.Kind.ToString());
+        AddRow(LocalizationManager.T("release_notes_dialog.league_division"), _contract.LeagueDivision.ToString(numberFormat));
+        AddSection(LocalizationManager.T("release_notes_dialog.airlines_in_league"));
+        AddRow(LocalizationManager.T("release_notes_dialog.company"), _contract.CompanyName);
         // Private companies show a per-day salary; others show a fixed monthly expense. Exactly
         // one of the two rows is added.
         if (_contract.IsPrivateCompany)
         {
-            AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.ceo_salary_per_days"),
+            AddRow(LocalizationManager.T("release_notes_dialog.ceo_salary_per_days"),
                 _contract.ManagerSalary.ToString(amountFormat));
         }
         else
         {
-            AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.ceo_fixed_monthly_expense"),
+            AddRow(LocalizationManager.T("release_notes_dialog.ceo_fixed_monthly_expense"),
                 _contract.ManagerMonthlyExpense.ToString(amountFormat));
         }
 
-        AddSection(TranslationManager.CurrentLanguage("release_notes_dialog.daily_profit_and_compensation"));
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.gross_daily_profit"),
-            $"{_contract.Offer?.GrossDailyProfit.ToString(numberFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.gross_daily_profit_unit")}");
+        AddSection(LocalizationManager.T("release_notes_dialog.daily_profit_and_compensation"));
+        AddRow(LocalizationManager.T("release_notes_dialog.gross_daily_profit"),
+            $"{_contract.Offer?.GrossDailyProfit.ToString(numberFormat)}{LocalizationManager.T("release_notes_dialog.gross_daily_profit_unit")}");
         // The final position is only meaningful once the player is out, so it appears only in that
         // case.
         if (_contract.IsPlayerEliminated)
         {
-            AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.final_position"), _contract.Offer?.FinalPosition.ToString());
+            AddRow(LocalizationManager.T("release_notes_dialog.final_position"), _contract.Offer?.FinalPosition.ToString());
         }
 
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.estimated_net_gross_profit"),
-            $"{_contract.Offer?.NetDailyProfit.ToString(numberFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.estimated_net_gross_profit_unit")}");
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.seats"),
-            $"{_contract.Offer?.FilledSeats}{TranslationManager.CurrentLanguage("release_notes_dialog.seats_separator")}{_contract.Offer?.TotalSeats}{TranslationManager.CurrentLanguage("release_notes_dialog.seats_unit")}");
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.inflation_cost_percent"),
-            $"{_contract.Offer?.InflationPercent.ToString(numberFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.inflation_cost_percent_unit")}");
-        AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.total_cash_generated"),
-            $"{_contract.Offer?.TotalCashGenerated.ToString(numberFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.total_cash_generated_unit")}");
+        AddRow(LocalizationManager.T("release_notes_dialog.estimated_net_gross_profit"),
+            $"{_contract.Offer?.NetDailyProfit.ToString(numberFormat)}{LocalizationManager.T("release_notes_dialog.estimated_net_gross_profit_unit")}");
+        AddRow(LocalizationManager.T("release_notes_dialog.seats"),
+            $"{_contract.Offer?.FilledSeats}{LocalizationManager.T("release_notes_dialog.seats_separator")}{_contract.Offer?.TotalSeats}{LocalizationManager.T("release_notes_dialog.seats_unit")}");
+        AddRow(LocalizationManager.T("release_notes_dialog.inflation_cost_percent"),
+            $"{_contract.Offer?.InflationPercent.ToString(numberFormat)}{LocalizationManager.T("release_notes_dialog.inflation_cost_percent_unit")}");
+        AddRow(LocalizationManager.T("release_notes_dialog.total_cash_generated"),
+            $"{_contract.Offer?.TotalCashGenerated.ToString(numberFormat)}{LocalizationManager.T("release_notes_dialog.total_cash_generated_unit")}");
 
         if (!_contract.IsPlayerEliminated)
         {
-            AddSection(TranslationManager.CurrentLanguage("release_notes_dialog.seats_open"));
+            AddSection(LocalizationManager.T("release_notes_dialog.seats_open"));
             // The label has to be assigned before RefreshStatus runs; otherwise that call returns
             // early and the row stays empty.
             statusLabel = new Label();
-            AddRowWithLabel(TranslationManager.CurrentLanguage("release_notes_dialog.seats_filled"), statusLabel);
+            AddRowWithLabel(LocalizationManager.T("release_notes_dialog.seats_filled"), statusLabel);
             RefreshStatus();
         }
 
-        AddSection(TranslationManager.CurrentLanguage("release_notes_dialog.salary_rates_by_role"));
-        var captainRole = TranslationManager.CurrentLanguage("release_notes_dialog.role_captain");
-        var firstOfficerRole = TranslationManager.CurrentLanguage("release_notes_dialog.role_first_officer");
-        var mechanicRole = TranslationManager.CurrentLanguage("release_notes_dialog.role_mechanic");
-        var ceoRole = TranslationManager.CurrentLanguage("release_notes_dialog.role_ceo");
+        AddSection(LocalizationManager.T("release_notes_dialog.salary_rates_by_role"));
+        var captainRole = LocalizationManager.T("release_notes_dialog.role_captain");
+        var firstOfficerRole = LocalizationManager.T("release_notes_dialog.role_first_officer");
+        var mechanicRole = LocalizationManager.T("release_notes_dialog.role_mechanic");
+        var ceoRole = LocalizationManager.T("release_notes_dialog.role_ceo");
         // Roles are told apart by their translated names. If two translations were equal, the
         // first matching branch would win for both. An unmatched name falls through to 0.
         foreach (var role in new[] { captainRole, firstOfficerRole, mechanicRole, ceoRole })
@@ -388,15 +388,15 @@ public partial class ReceiptForm : Form
 
             // Salary is scaled by SalaryMultiplier and management cost by CostMultiplier. The two
             // use different formats: amountFormat for salary and numberFormat for cost.
-            var value = $"{(liveSalary * _contract.SalaryMultiplier).ToString(amountFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.rate_separator")}{rateIncrease}{TranslationManager.CurrentLanguage("release_notes_dialog.rate_increase_separator")}{(managementCost * _contract.CostMultiplier).ToString(numberFormat)}{TranslationManager.CurrentLanguage("release_notes_dialog.management_cost_unit")}";
-            AddRow($"{role}{TranslationManager.CurrentLanguage("release_notes_dialog.hourly_rate")}", value);
+            var value = $"{(liveSalary * _contract.SalaryMultiplier).ToString(amountFormat)}{LocalizationManager.T("release_notes_dialog.rate_separator")}{rateIncrease}{LocalizationManager.T("release_notes_dialog.rate_increase_separator")}{(managementCost * _contract.CostMultiplier).ToString(numberFormat)}{LocalizationManager.T("release_notes_dialog.management_cost_unit")}";
+            AddRow($"{role}{LocalizationManager.T("release_notes_dialog.hourly_rate")}", value);
         }
 
         if (!_contract.IsPlayerEliminated)
         {
             // When there are no perks, fallback text is shown instead, so this row is never
             // skipped for a null value.
-            AddRow(TranslationManager.CurrentLanguage("release_notes_dialog.notes_mentioned_new"), _contract.ReleaseNotesPerks ?? TranslationManager.CurrentLanguage("release_notes_dialog.none_found_in_file"));
+            AddRow(LocalizationManager.T("release_notes_dialog.notes_mentioned_new"), _contract.ReleaseNotesPerks ?? LocalizationManager.T("release_notes_dialog.none_found_in_file"));
         }
 
         // The layout is attached to the form only after every row is built, so the tree is added
@@ -460,8 +460,8 @@ public partial class ReceiptForm : Form
         if (wallet == null)
         {
             DialogHelper.ShowMessage(this,
-                TranslationManager.CurrentLanguage("release_notes_dialog.no_active_simulation"),
-                TranslationManager.CurrentLanguage("release_notes_dialog.retirement_card"),
+                LocalizationManager.T("release_notes_dialog.no_active_simulation"),
+                LocalizationManager.T("release_notes_dialog.retirement_card"),
                 MessageDialogIcon.Warning,
                 MessageDialogButtons.OK,
                 MessageDialogStyle.Default);

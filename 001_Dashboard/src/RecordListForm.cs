@@ -624,11 +624,11 @@ namespace Dashboard
                 // Funds are checked before the confirmation is shown. Answering No leaves the
                 // simulation unchanged, and the dashboard is refreshed only after a completed rent
                 // or purchase.
-                if (AppState.Simulation.Balance >= offer.RentPrice)
+                if (AppState.Simulation.Coins >= offer.RentPrice)
                 {
                     if (DialogHelper.ShowMessage(this, $"{StringTable.RentConfirmPrefix()}{offer.Name}{StringTable.RentConfirmMiddle()}{offer.RentPrice.ToString(StringTable.CurrencyFormat())}{StringTable.RentConfirmSuffix()}", StringTable.RentConfirmTitle(), MessageDialogIcon.Question, MessageDialogButtons.YesNo, MessageDialogStyle.Default) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        AppState.Simulation.RentOffer(offer, AppState.Simulation.Company);
+                        AppState.Simulation.TryBuyPremium(offer, AppState.Simulation.Code);
                         ((MainForm)base.Owner).RefreshDashboard();
                     }
                 }
@@ -640,11 +640,11 @@ namespace Dashboard
             }
             else if (this.offersGrid.Columns[e.ColumnIndex].HeaderText == StringTable.BuyButtonText())
             {
-                if (AppState.Simulation.Balance >= offer.PurchasePrice)
+                if (AppState.Simulation.Coins >= offer.TotalPurchasePrice)
                 {
                     if (DialogHelper.ShowMessage(this, $"{StringTable.BuyConfirmPrefix()}{offer.Name}{StringTable.BuyConfirmMiddle()}{offer.TotalPurchasePrice.ToString(StringTable.CurrencyFormat())}{StringTable.BuyConfirmSuffix()}", StringTable.BuyConfirmTitle(), MessageDialogIcon.Question, MessageDialogButtons.YesNo, MessageDialogStyle.Default) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        AppState.Simulation.BuyOffer(offer, AppState.Simulation.Company);
+                        AppState.Simulation.TryBuyStandard(offer, AppState.Simulation.Code);
                         ((MainForm)base.Owner).RefreshDashboard();
                     }
                 }

@@ -113,7 +113,7 @@ namespace Dashboard
             EndTime = ApplyOffset(baseEnd, comparison?.Second);
             // The return time is the base end plus the contract's minutes, or exactly the base end
             // when the contract or its entry is null.
-            DateTime baseReturn = baseEnd.AddMinutes(contract?.ehe?.eiw ?? 0);
+            DateTime baseReturn = baseEnd.AddMinutes(contract?.Offer?.TurnaroundTime ?? 0);
             ReturnTime = ApplyOffset(baseReturn, comparison?.Second);
             BaseTime = baseStart;
             ShiftedTime = baseEnd;
@@ -130,12 +130,12 @@ namespace Dashboard
         private double ComputeHours(PairComparison comparison, Contract contract, DateTime start, bool primary)
         {
             // The guard returns 0 so that the constructors still succeed with incomplete input.
-            if (comparison == null || contract?.ehe == null)
+            if (comparison == null || contract?.Offer == null)
             {
                 return 0;
             }
 
-            double rate = contract.ehe.eiu;
+            double rate = contract.Offer.Speed;
             (double enhours, double susw) = RegionalFactors.GetRegionFactors(comparison.ResolveStatus(), start.Month);
             double factor = primary ? rate * susw : rate * enhours;
             double hours = comparison.Similarity / factor;

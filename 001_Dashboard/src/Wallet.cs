@@ -85,13 +85,13 @@ namespace Dashboard
         public Dictionary<String, AccessLevel> Access { get => access; set => access = value; }
         public enum AccessLevel
         {
-            None, Viewer, Editor, Owner, Admin
+            None, Viewer, Editor, Owner, Admin, Domestic, Continental, Preferred, Premium
         }
         public BigInteger Reserved { get => reserved; set => reserved = value; }
 
         public CodeEntry LoadProfile()
         {
-            return ProfileStore.bpk(DisplayName);
+            return ProfileStore.FindByCode(DisplayName);
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Dashboard
                 // With no events at all, the estimate is the summed daily rates plus a
                 // ceiling-rounded share: 37% when owed, 17% otherwise. Example: rates 10 and 20
                 // owed give 30 + ceil(11.1) = 42.
-                int fallbackFuel = Contracts.Sum(e => owed ? (e.ehe?.ejc ?? 0) : (e.ehe?.ejd ?? 0));
+                int fallbackFuel = Contracts.Sum(e => owed ? (e.Offer?.ejc ?? 0) : (e.Offer?.ejd ?? 0));
                 int fallbackTime = (int)Math.Ceiling(fallbackFuel * (owed ? 0.37 : 0.17));
                 return fallbackFuel + fallbackTime;
             }
@@ -163,9 +163,9 @@ namespace Dashboard
             int totalTotal = 0;
             foreach (var e in Contracts)
             {
-                // Contracts with no ehe or a non-positive rate add nothing to the total.
-                if (e?.ehe == null) continue;
-                int dailyF = owed ? e.ehe.ejc : e.ehe.ejd;
+                // Contracts with no Offer or a non-positive rate add nothing to the total.
+                if (e?.Offer == null) continue;
+                int dailyF = owed ? e.Offer.ejc : e.Offer.ejd;
                 if (dailyF <= 0) continue;
 
                 int maxD = 0;
@@ -225,10 +225,10 @@ namespace Dashboard
                 totalTotal += Math.Max(maxD, weeklyTotal);
             }
             double bufferPerc = owed ? 0.35 : 0.20;
-            // The buffer rises by 10 points if any contract with ehe has an unlocked event over 8
+            // The buffer rises by 10 points if any contract with an Offer has an unlocked event over 8
             // hours on any date, not only within the seven days. Example: total 100 owed with such
             // an event gives 100 + ceil(45) = 145.
-            if (Contracts.Any(e => e?.ehe != null && Events.Any(x => x != null && x.Region == e && !x.IsLocked && x.Hours > 8))) bufferPerc += 0.10;
+            if (Contracts.Any(e => e?.Offer != null && Events.Any(x => x != null && x.Region == e && !x.IsLocked && x.Hours > 8))) bufferPerc += 0.10;
             int bufAmt = (int)Math.Ceiling(totalTotal * bufferPerc);
             return totalTotal + bufAmt;
         }
@@ -250,14 +250,14 @@ namespace Dashboard
 
         public bool TryBuyStandard(ContractOffer offer, String name)
         {
-            // Charges the standard price eir. The contract is built, priced and added only after
+            // Charges the standard price TotalPurchasePrice. The contract is built, priced and added only after
             // payment succeeds; a failed payment leaves the wallet unchanged.
-            if (TrySpend(new BigInteger(offer.eir)))
+            if (TrySpend(new BigInteger(offer.TotalPurchasePrice)))
             {
                 Contract contract = ContractFactory.bdu(this, offer, name);
 
-                // A negative or missing eiz is clamped to 0 before it becomes the margin.
-                int cph = Math.Max(0, offer?.eiz ?? 0);
+                // A negative or missing Capacity is clamped to 0 before it becomes the margin.
+                int cph = Math.Max(0, offer?.Capacity ?? 0);
                 FeeCalculator.SetAdjustedFees(contract, new Margin(cph, 0, 0, 0));
 
                 Contracts.Add(contract);
@@ -270,16 +270,16 @@ namespace Dashboard
         }
 
         /// <summary>
-        /// Same flow as the standard purchase but charged at ejq, and the contract is flagged with
+        /// Same flow as the standard purchase but charged at RentPrice, and the contract is flagged with
         /// eib.
         /// </summary>
         public bool TryBuyPremium(ContractOffer offer, String name)
         {
-            if (TrySpend(new BigInteger(offer.ejq)))
+            if (TrySpend(new BigInteger(offer.RentPrice)))
             {
                 Contract contract = ContractFactory.bdu(this, offer, name);
 
-                int cph = Math.Max(0, offer?.eiz ?? 0);
+                int cph = Math.Max(0, offer?.Capacity ?? 0);
                 FeeCalculator.SetAdjustedFees(contract, new Margin(cph, 0, 0, 0));
 
                 contract.eib = true;
