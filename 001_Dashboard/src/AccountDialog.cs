@@ -13,27 +13,13 @@ namespace Dashboard
     {
         public AccountDialog(Wallet wallet, Contract contract)
         {
-            Text = LocalizationManager.T("account_dialog.title");
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            BackColor = Color.FromArgb(28, 45, 78);
-            ForeColor = Color.White;
-            Font = new Font(LocalizationManager.GetCurrentFont(), 10F, FontStyle.Regular, GraphicsUnit.Point);
-            ClientSize = new Size(460, 450);
-            Padding = new Padding(20, 16, 20, 16);
+            ThemeHelper.ConfigureDialog(this, LocalizationManager.T("account_dialog.title"), new Size(460, 450));
 
             string amount = LocalizationManager.T("account_dialog.amount_format");
             var table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 55));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45));
-            void AddRow(string key, string value)
-            {
-                int row = table.RowCount++;
-                table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
-                table.Controls.Add(new Label { Text = LocalizationManager.T(key), Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, ForeColor = Color.FromArgb(193, 208, 235) }, 0, row);
-                table.Controls.Add(new Label { Text = value, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleRight, Font = new Font(LocalizationManager.GetBoldFont(), 10F, FontStyle.Bold, GraphicsUnit.Point) }, 1, row);
-            }
+            void AddRow(string key, string value) => ThemeHelper.AddDetailRow(table, key, value, ContentAlignment.MiddleRight);
             AddRow("account_dialog.airline", wallet.Code);
             AddRow("account_dialog.home_base", wallet.DisplayName);
             AddRow("account_dialog.coins", wallet.Coins.ToString(amount));
@@ -46,28 +32,13 @@ namespace Dashboard
             AddRow("account_dialog.fuel_cost", contract.FuelCost.ToString(amount));
             AddRow("account_dialog.navigation_cost", contract.NavigationCost.ToString(amount));
 
-            var titleLabel = new Label
-            {
-                Text = Text,
-                Dock = DockStyle.Top,
-                Height = 36,
-                Font = new Font(LocalizationManager.GetBoldFont(), 14F, FontStyle.Bold, GraphicsUnit.Point),
-                TextAlign = ContentAlignment.MiddleLeft
-            };
-            var closeButton = new Guna2Button
-            {
-                Text = LocalizationManager.T("ui.common.close"),
-                Dock = DockStyle.Bottom,
-                Height = 34,
-                FillColor = Color.FromArgb(45, 62, 98),
-                Font = new Font(LocalizationManager.GetBoldFont(), 10F, FontStyle.Bold, GraphicsUnit.Point)
-            };
-            ThemeHelper.ApplyButtonStyle(closeButton);
+            var closeButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("ui.common.close"), 0, 34);
+            closeButton.Dock = DockStyle.Bottom;
             closeButton.Click += (s, e) => Close();
 
             Controls.Add(table);
             Controls.Add(closeButton);
-            Controls.Add(titleLabel);
+            Controls.Add(ThemeHelper.CreateDialogTitle(Text));
         }
     }
 }

@@ -13,15 +13,7 @@ namespace Dashboard
     {
         public ContactDetailsDialog(Wallet wallet, Station origin, Station destination)
         {
-            Text = LocalizationManager.T("contact_details.title");
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            BackColor = Color.FromArgb(28, 45, 78);
-            ForeColor = Color.White;
-            Font = new Font(LocalizationManager.GetCurrentFont(), 10F, FontStyle.Regular, GraphicsUnit.Point);
-            ClientSize = new Size(680, 260);
-            Padding = new Padding(20, 16, 20, 16);
+            ThemeHelper.ConfigureDialog(this, LocalizationManager.T("contact_details.title"), new Size(680, 260));
 
             var from = ProfileStore.FindByCode(origin.IataCode);
             var to = ProfileStore.FindByCode(destination.IataCode);
@@ -33,40 +25,19 @@ namespace Dashboard
             var table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            void AddRow(string key, string value)
-            {
-                int row = table.RowCount++;
-                table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
-                table.Controls.Add(new Label { Text = LocalizationManager.T(key), Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, ForeColor = Color.FromArgb(193, 208, 235) }, 0, row);
-                table.Controls.Add(new Label { Text = value, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Font = new Font(LocalizationManager.GetBoldFont(), 10F, FontStyle.Bold, GraphicsUnit.Point) }, 1, row);
-            }
+            void AddRow(string key, string value) => ThemeHelper.AddDetailRow(table, key, value, ContentAlignment.MiddleLeft);
             AddRow("contact_details.airline", wallet.Code);
             AddRow("contact_details.origin", Describe(origin));
             AddRow("contact_details.destination", Describe(destination));
             AddRow("contact_details.distance", distance);
 
-            var titleLabel = new Label
-            {
-                Text = Text,
-                Dock = DockStyle.Top,
-                Height = 36,
-                Font = new Font(LocalizationManager.GetBoldFont(), 14F, FontStyle.Bold, GraphicsUnit.Point),
-                TextAlign = ContentAlignment.MiddleLeft
-            };
-            var closeButton = new Guna2Button
-            {
-                Text = LocalizationManager.T("ui.common.close"),
-                Dock = DockStyle.Bottom,
-                Height = 34,
-                FillColor = Color.FromArgb(45, 62, 98),
-                Font = new Font(LocalizationManager.GetBoldFont(), 10F, FontStyle.Bold, GraphicsUnit.Point)
-            };
-            ThemeHelper.ApplyButtonStyle(closeButton);
+            var closeButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("ui.common.close"), 0, 34);
+            closeButton.Dock = DockStyle.Bottom;
             closeButton.Click += (s, e) => Close();
 
             Controls.Add(table);
             Controls.Add(closeButton);
-            Controls.Add(titleLabel);
+            Controls.Add(ThemeHelper.CreateDialogTitle(Text));
         }
 
         private static string Describe(Station s)

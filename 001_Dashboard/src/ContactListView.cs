@@ -47,17 +47,7 @@ namespace Dashboard
             };
             searchBox.TextChanged += (s, e) => Fill();
 
-            airportList = new ListView
-            {
-                Dock = DockStyle.Fill,
-                View = View.Details,
-                FullRowSelect = true,
-                MultiSelect = false,
-                HideSelection = false,
-                BackColor = Color.FromArgb(17, 25, 44),
-                ForeColor = Color.White,
-                BorderStyle = BorderStyle.None
-            };
+            airportList = ThemeHelper.CreateList();
             airportList.Columns.Add(LocalizationManager.T("contact_list.iata"), 80);
             airportList.Columns.Add(LocalizationManager.T("contact_list.icao"), 80);
             airportList.Columns.Add(LocalizationManager.T("contact_list.city"), 220);

@@ -22,15 +22,7 @@ namespace Dashboard
         {
             this.contract = contract;
             capacity = contract.Offer?.Capacity ?? 0;
-            Text = LocalizationManager.T("invoice_editor.title");
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            BackColor = Color.FromArgb(28, 45, 78);
-            ForeColor = Color.White;
-            Font = new Font(LocalizationManager.GetCurrentFont(), 10F, FontStyle.Regular, GraphicsUnit.Point);
-            ClientSize = new Size(420, 290);
-            Padding = new Padding(20, 16, 20, 16);
+            ThemeHelper.ConfigureDialog(this, LocalizationManager.T("invoice_editor.title"), new Size(420, 290));
 
             var margin = FeeCalculator.GetAdjustedFees(contract);
             int[] values = { margin?.TierA ?? 0, margin?.TierB ?? 0, margin?.TierC ?? 0, margin?.TierD ?? 0 };
@@ -58,41 +50,18 @@ namespace Dashboard
             totalLabel = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleRight, Font = new Font(LocalizationManager.GetBoldFont(), 10F, FontStyle.Bold, GraphicsUnit.Point) };
             table.Controls.Add(totalLabel, 1, 4);
 
-            var titleLabel = new Label
-            {
-                Text = $"{Text} - {contract.Name}",
-                Dock = DockStyle.Top,
-                Height = 36,
-                Font = new Font(LocalizationManager.GetBoldFont(), 13F, FontStyle.Bold, GraphicsUnit.Point),
-                TextAlign = ContentAlignment.MiddleLeft
-            };
             var buttonRow = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 42, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(0, 6, 0, 0) };
-            var cancelButton = MakeButton(LocalizationManager.T("invoice_editor.cancel"));
+            var cancelButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("invoice_editor.cancel"), 110, 30);
             cancelButton.DialogResult = DialogResult.Cancel;
-            okButton = MakeButton(LocalizationManager.T("invoice_editor.ok"));
+            okButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("invoice_editor.ok"), 110, 30);
             okButton.Click += OnOkClick;
             buttonRow.Controls.AddRange(new Control[] { cancelButton, okButton });
             CancelButton = cancelButton;
 
             Controls.Add(table);
             Controls.Add(buttonRow);
-            Controls.Add(titleLabel);
+            Controls.Add(ThemeHelper.CreateDialogTitle($"{Text} - {contract.Name}"));
             UpdateTotal();
-        }
-
-        private static Guna2Button MakeButton(string text)
-        {
-            var button = new Guna2Button
-            {
-                Text = text,
-                Width = 110,
-                Height = 30,
-                Margin = new Padding(10, 0, 0, 0),
-                FillColor = Color.FromArgb(45, 62, 98),
-                Font = new Font(LocalizationManager.GetBoldFont(), 9F, FontStyle.Bold, GraphicsUnit.Point)
-            };
-            ThemeHelper.ApplyButtonStyle(button);
-            return button;
         }
 
         private int Total => tiers.Sum(t => (int)t.Value);

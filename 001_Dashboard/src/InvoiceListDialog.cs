@@ -19,36 +19,9 @@ namespace Dashboard
 
         public InvoiceListDialog(List<Contract> contracts, string title)
         {
-            Text = title;
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            BackColor = Color.FromArgb(28, 45, 78);
-            ForeColor = Color.White;
-            Font = new Font(LocalizationManager.GetCurrentFont(), 10F, FontStyle.Regular, GraphicsUnit.Point);
-            ClientSize = new Size(720, 460);
-            Padding = new Padding(20, 16, 20, 16);
+            ThemeHelper.ConfigureDialog(this, title, new Size(720, 460));
 
-            var titleLabel = new Label
-            {
-                Text = title,
-                Dock = DockStyle.Top,
-                Height = 36,
-                Font = new Font(LocalizationManager.GetBoldFont(), 14F, FontStyle.Bold, GraphicsUnit.Point),
-                TextAlign = ContentAlignment.MiddleLeft
-            };
-
-            fleetList = new ListView
-            {
-                Dock = DockStyle.Fill,
-                View = View.Details,
-                FullRowSelect = true,
-                MultiSelect = false,
-                HideSelection = false,
-                BackColor = Color.FromArgb(17, 25, 44),
-                ForeColor = Color.White,
-                BorderStyle = BorderStyle.None
-            };
+            fleetList = ThemeHelper.CreateList();
             fleetList.Columns.Add(LocalizationManager.T("invoice_list.name"), 300);
             fleetList.Columns.Add(LocalizationManager.T("invoice_list.location"), 160);
             fleetList.Columns.Add(LocalizationManager.T("invoice_list.state"), 200);
@@ -69,36 +42,21 @@ namespace Dashboard
                 FlowDirection = FlowDirection.RightToLeft,
                 Padding = new Padding(0, 8, 0, 0)
             };
-            var closeButton = MakeButton(LocalizationManager.T("ui.common.close"));
+            var closeButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("ui.common.close"), 150, 32);
             closeButton.Click += (s, e) => Close();
-            destinationsButton = MakeButton(LocalizationManager.T("invoice_list.destinations"));
+            destinationsButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("invoice_list.destinations"), 150, 32);
             destinationsButton.Click += OnDestinationsClick;
-            maintenanceButton = MakeButton(LocalizationManager.T("invoice_list.maintenance"));
+            maintenanceButton = ThemeHelper.CreateDialogButton(LocalizationManager.T("invoice_list.maintenance"), 150, 32);
             maintenanceButton.Click += OnMaintenanceClick;
             buttonRow.Controls.AddRange(new Control[] { closeButton, destinationsButton, maintenanceButton });
 
             Controls.Add(fleetList);
             Controls.Add(buttonRow);
-            Controls.Add(titleLabel);
+            Controls.Add(ThemeHelper.CreateDialogTitle(title));
             UpdateButtons();
         }
 
         private Contract SelectedContract => fleetList.SelectedItems.Count > 0 ? fleetList.SelectedItems[0].Tag as Contract : null;
-
-        private static Guna2Button MakeButton(string text)
-        {
-            var button = new Guna2Button
-            {
-                Text = text,
-                Width = 150,
-                Height = 32,
-                Margin = new Padding(10, 0, 0, 0),
-                FillColor = Color.FromArgb(45, 62, 98),
-                Font = new Font(LocalizationManager.GetBoldFont(), 9F, FontStyle.Bold, GraphicsUnit.Point)
-            };
-            ThemeHelper.ApplyButtonStyle(button);
-            return button;
-        }
 
         private static void RefreshItem(ListViewItem item)
         {
