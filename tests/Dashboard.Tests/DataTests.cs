@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Dashboard;
 using StringDecoding;
 using Xunit;
+using static Dashboard.Tests.FormDriver;
 
 namespace Dashboard.Tests
 {
@@ -33,41 +34,6 @@ namespace Dashboard.Tests
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         private static void Invoke(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-
-        private static IEnumerable<T> All<T>(Control root) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                if (c is T t) yield return t;
-                foreach (var inner in All<T>(c)) yield return inner;
-            }
-        }
-
-        /// <summary>
-        /// Runs <paramref name="open"/>, which shows a modal dialog; a timer hands each new form to
-        /// <paramref name="answer"/> once (it may answer it) and then closes it. Returns the number
-        /// of dialogs seen.
-        /// </summary>
-        private static int WhileModal(Action open, Action<Form> answer = null)
-        {
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var seen = new List<Form>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Except(before).Except(seen).Where(f => f.Visible).ToList())
-                    {
-                        seen.Add(f);
-                        answer?.Invoke(f);
-                        if (!f.IsDisposed && f.Visible) f.Close();
-                    }
-                };
-                timer.Start();
-                open();
-            }
-            return seen.Count;
-        }
 
         private static void AnswerYes(Form dialog) => dialog.DialogResult = DialogResult.Yes;
 
@@ -137,7 +103,7 @@ namespace Dashboard.Tests
                 Assert.Equal(offer.RentPrice, row.Cells[Column(StringTable.RentPriceColumnName())].Value);
                 Assert.Equal(offer.TotalPurchasePrice, row.Cells[Column(StringTable.PurchasePriceColumnHeader())].Value);
 
-                void Click(string header) => Assert.Equal(1, WhileModal(() => Invoke(list, "OffersGrid_CellContentClick", grid, new DataGridViewCellEventArgs(Column(header), row.Index)), AnswerYes));
+                void Click(string header) => Assert.Single(WhileModal(() => Invoke(list, "OffersGrid_CellContentClick", grid, new DataGridViewCellEventArgs(Column(header), row.Index)), AnswerYes));
                 Click(StringTable.RentButtonText());
                 Click(StringTable.BuyButtonText());
             }
@@ -170,7 +136,7 @@ namespace Dashboard.Tests
                 var header = rent ? StringTable.RentButtonText() : StringTable.BuyButtonText();
                 var column = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index;
                 // The one dialog is the warning: answering it Yes would buy if it were the confirmation.
-                Assert.Equal(1, WhileModal(() => Invoke(list, "OffersGrid_CellContentClick", grid, new DataGridViewCellEventArgs(column, 0)), AnswerYes));
+                Assert.Single(WhileModal(() => Invoke(list, "OffersGrid_CellContentClick", grid, new DataGridViewCellEventArgs(column, 0)), AnswerYes));
             }
             Assert.Equal(new BigInteger((rent ? offer.RentPrice : offer.TotalPurchasePrice) - 1), wallet.Coins);
             Assert.Empty(wallet.Contracts);
@@ -276,7 +242,7 @@ namespace Dashboard.Tests
             {
                 owner.Show();
                 Form shownOver = null;
-                Assert.Equal(1, WhileModal(() => AppConfig.bdo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "missing-offers"), owner), f => shownOver = f.Owner));
+                Assert.Single(WhileModal(() => AppConfig.bdo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "missing-offers"), owner), f => shownOver = f.Owner));
                 Assert.Same(owner, shownOver);
             }
             Assert.Same(offers, AppConfig.ege);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Dashboard;
 using StringDecoding;
 using Xunit;
+using static Dashboard.Tests.FormDriver;
 
 namespace Dashboard.Tests
 {
@@ -26,46 +27,9 @@ namespace Dashboard.Tests
             AppState.Reset();
         }
 
-        private static IEnumerable<T> All<T>(Control root) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                if (c is T t) yield return t;
-                foreach (var inner in All<T>(c)) yield return inner;
-            }
-        }
-
         private static Button ButtonWith(Control root, string key) => All<Button>(root).Single(b => b.Text == LocalizationManager.T(key));
 
         private static List<string> Texts(Control root) => All<Label>(root).Select(l => l.Text).ToList();
-
-        /// <summary>
-        /// Runs <paramref name="open"/>, which shows a modal dialog; a timer hands the first new
-        /// form to <paramref name="inspect"/> and closes every new form. Returns the form seen.
-        /// </summary>
-        private static Form WhileModal(Action open, Action<Form> inspect = null)
-        {
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            Form seen = null;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Except(before).ToList())
-                    {
-                        if (seen == null)
-                        {
-                            seen = f;
-                            inspect?.Invoke(f);
-                        }
-                        if (f.Visible && f.DialogResult == DialogResult.None) f.Close();
-                    }
-                };
-                timer.Start();
-                open();
-            }
-            return seen;
-        }
 
         private static Station Station(string iata, string city) => new Station { IataCode = iata, Icao = "K" + iata, City = city, Name = city + " Airport" };
 
@@ -92,7 +56,7 @@ namespace Dashboard.Tests
                 {
                     airports = All<ListView>(f).Single().Items.Count;
                     shown = Texts(f);
-                });
+                }).Single();
                 Assert.IsType<ContactPickerForm>(picker);
                 // Every airport but the aircraft's own location is a candidate; the title names the aircraft.
                 Assert.Equal(ProfileStore.Entries.Count - 1, airports);
@@ -104,7 +68,7 @@ namespace Dashboard.Tests
 
                 // The flying aircraft is refused: the list says so and leaves it flying.
                 list.Items[1].Selected = true;
-                Assert.NotNull(WhileModal(() => ButtonWith(dialog, "invoice_list.maintenance").PerformClick()));
+                Assert.Single(WhileModal(() => ButtonWith(dialog, "invoice_list.maintenance").PerformClick()));
                 Assert.Equal(Contract.ChargeKind.Flying, flying.State);
             }
         }
@@ -139,7 +103,7 @@ namespace Dashboard.Tests
                 view.AirportPreviewRequested += (s, e) => args = e;
                 list.Items[0].Selected = true;
                 List<string> shown = null;
-                var details = WhileModal(() => view.OnItemActivate(list, EventArgs.Empty), f => shown = Texts(f));
+                var details = WhileModal(() => view.OnItemActivate(list, EventArgs.Empty), f => shown = Texts(f)).Single();
                 Assert.Same(origin, args.Origin);
                 Assert.Equal(expected[1], args.Destination.IataCode);
                 Assert.IsType<ContactDetailsDialog>(details);
@@ -167,7 +131,7 @@ namespace Dashboard.Tests
                     okWhenOverCapacity = ButtonWith(f, "invoice_editor.ok").Enabled;
                     tiers[1].Value = 10;
                     ButtonWith(f, "invoice_editor.ok").PerformClick();
-                });
+                }).Single();
                 Assert.IsType<InvoiceEditor>(editor);
                 Assert.False(okWhenOverCapacity);
                 Assert.Equal(DialogResult.OK, editor.DialogResult);
@@ -176,7 +140,7 @@ namespace Dashboard.Tests
                 Assert.Contains(margin.TotalCapacity.ToString(LocalizationManager.T("release_notes_dialog.number_format")), Texts(receipt));
 
                 List<string> shown = null;
-                var account = WhileModal(() => ButtonWith(receipt, "release_notes_dialog.retirement_card").PerformClick(), f => shown = Texts(f));
+                var account = WhileModal(() => ButtonWith(receipt, "release_notes_dialog.retirement_card").PerformClick(), f => shown = Texts(f)).Single();
                 Assert.IsType<AccountDialog>(account);
                 Assert.Contains("Test Air", shown);
             }

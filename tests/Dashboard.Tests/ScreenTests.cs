@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Dashboard;
 using StringDecoding;
 using Xunit;
+using static Dashboard.Tests.FormDriver;
 
 namespace Dashboard.Tests
 {
@@ -40,52 +41,15 @@ namespace Dashboard.Tests
             return wallet;
         }
 
-        private static IEnumerable<Control> All(Control root)
-        {
-            foreach (Control child in root.Controls)
-            {
-                yield return child;
-                foreach (var inner in All(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
-            return All(root).OfType<T>().First(match);
+            return All<T>(root).First(match);
         }
 
         private static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// Runs the action, which opens a modal form of type T, and closes that form from a timer
-        /// tick inside its modal loop; returns what inspect read from it.
-        /// </summary>
-        private static TResult WhileModal<T, TResult>(Action open, Func<T, TResult> inspect) where T : Form
-        {
-            TResult result = default;
-            var seen = false;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (form == null || seen) return;
-                    seen = true;
-                    result = inspect(form);
-                    form.Close();
-                };
-                timer.Start();
-                open();
-            }
-            Assert.True(seen, typeof(T).Name + " was not shown");
-            return result;
         }
 
         [Fact]
@@ -157,7 +121,7 @@ namespace Dashboard.Tests
                 Find<Button>(main, b => b.Text == StringTable.cku()).PerformClick();
 
                 var menu = Application.OpenForms.OfType<MenuForm>().Single();
-                var texts = All(menu).OfType<Label>().Select(l => l.Text).ToList();
+                var texts = All<Label>(menu).Select(l => l.Text).ToList();
                 Assert.Equal(2, texts.Count);
                 Assert.EndsWith("second", texts[1]);
                 menu.Dispose();
@@ -179,9 +143,12 @@ namespace Dashboard.Tests
                 var card = Find<MetricCard>(main, c => c.eed == StringTable.cti());
 
                 // The click lands on the card's value label: aqh covers the whole card.
-                var names = WhileModal<InvoiceListDialog, string[]>(
+                string[] names = null;
+                var dialog = Assert.Single(WhileModal(
                     () => Click(card.Controls.OfType<Label>().First(l => l.Text == card.eee)),
-                    dialog => Find<ListView>(dialog, l => true).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                    f => names = Find<ListView>(f, l => true).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+
+                Assert.IsType<InvoiceListDialog>(dialog);
 
                 Assert.Equal(new[] { "Open 1", "Open 2" }, names);
                 main.Hide();
