@@ -1,5 +1,5 @@
 // Stand-in for the Guna.UI2.WinForms package (namespaces Guna.UI2.WinForms, .Suite, .Enums),
-// which no registry here serves. Written from the Dashboard's calls only (../shared/GAPS.md):
+// which no registry here serves. Written from the Dashboard's calls only:
 // each Guna control is the plain WinForms control that does the work, with the styling members
 // the Dashboard sets. Colours, fonts and the grid theme are applied to the real control; rounded
 // corners, shadows and edge customisation are stored and not drawn.
