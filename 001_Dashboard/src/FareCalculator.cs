@@ -2,6 +2,7 @@ namespace Dashboard;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -921,7 +922,7 @@ public static class FareCalculator
         {
             return new ShareTable
             {
-                Tier1Shares = new Dictionary<string, decimal> { { StringTable.dwa(), 0.30m }, { StringTable.dax(), 0.08m }, { StringTable.dwb(), 0.59m } },
+                Tier1Shares = new Dictionary<string, decimal> { { StringTable.dwa(), 0.30m }, { StringTable.dax(), 0.08m }, { StringTable.dwb(), 0.62m } },
                 Tier2Shares = new Dictionary<string, decimal> { { StringTable.dax(), 0.11m }, { StringTable.dwb(), 0.89m } },
                 Tier3Shares = new Dictionary<string, decimal> { { StringTable.dax(), 0.05m }, { StringTable.dwb(), 0.95m } }
             };
@@ -981,9 +982,9 @@ public static class FareCalculator
 
     private static double ParseDouble(string rawValue)
     {
-        // The parse uses the current culture, so decimal separators follow the machine's locale.
-        // Unparseable text gives 0.
-        if (double.TryParse(rawValue, out double oValue))
+        // The parse uses the invariant culture, so the data file's point decimals read the same
+        // on every machine. Unparseable text gives 0.
+        if (double.TryParse(rawValue, NumberStyles.Float, CultureInfo.InvariantCulture, out double oValue))
         {
             return oValue;
         }

@@ -25,9 +25,12 @@ namespace Dashboard
         /// </summary>
         public void ShowMessages(List<string> contractPassengers)
         {
-            // Clears old labels first, so each call replaces the list rather than appending; an
-            // empty list leaves the panel blank.
-            messagePanel.Controls.Clear();
+            // Disposes old labels first (disposing removes each from the panel), so each call
+            // replaces the list rather than appending; an empty list leaves the panel blank.
+            while (messagePanel.Controls.Count > 0)
+            {
+                messagePanel.Controls[0].Dispose();
+            }
 
             foreach (string contractPassenger in contractPassengers)
             {

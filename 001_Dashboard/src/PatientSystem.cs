@@ -19,7 +19,7 @@ namespace Dashboard
                 {
                     CheckMaintenance(contract);
                 }
-                switch (contract.State)
+                switch (contract?.State)
                 {
                     case Contract.ChargeKind.Flying:
                         AdvanceFlight(contract);
@@ -445,12 +445,12 @@ namespace Dashboard
             {
                 contract.TurnaroundMinutes -= 10;
                 contract.IdleMinutes += 10;
-                if (contract.TurnaroundMinutes <= 0)
-                {
-                    contract.TurnaroundMinutes = 0;
-                    contract.State = Contract.ChargeKind.Idle;
-                    FileLogger.Log(StringTable.dtp() + contract.Name + StringTable.duq() + contract.Location + StringTable.dug());
-                }
+            }
+            if (contract.TurnaroundMinutes <= 0)
+            {
+                contract.TurnaroundMinutes = 0;
+                contract.State = Contract.ChargeKind.Idle;
+                FileLogger.Log(StringTable.dtp() + contract.Name + StringTable.duq() + contract.Location + StringTable.dug());
             }
         }
 

@@ -76,13 +76,13 @@ public partial class ReceiptForm : Form
         contentLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 50f));
         contentLayout.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
 
-        // Without a player name, only the airline name is shown. Otherwise the airline name,
-        // player name and a translated closing bracket are joined.
+        // Without a player name, only the airline name is shown. Otherwise the airline name is
+        // followed by the player name in translated brackets.
         var subtitle = new Label
         {
             Text = string.IsNullOrEmpty(_contract.PlayerName)
                 ? _contract.AirlineName
-                : string.Concat(_contract.AirlineName, " ", _contract.PlayerName, LocalizationManager.T("ui.parentheses.close")),
+                : string.Concat(_contract.AirlineName, " ", LocalizationManager.T("ui.parentheses.open"), _contract.PlayerName, LocalizationManager.T("ui.parentheses.close")),
             Dock = DockStyle.Fill,
             ForeColor = Color.White,
             Font = new Font(LocalizationManager.GetBoldFont(), 13f, FontStyle.Bold),

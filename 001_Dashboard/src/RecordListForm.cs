@@ -657,7 +657,10 @@ namespace Dashboard
             else if (this.offersGrid.Columns[e.ColumnIndex].HeaderText == StringTable.DetailsColumnHeader())
             {
                 // The receipt opens modally with this form as owner and blocks until it is closed.
-                new ReceiptForm(ContractFactory.BuildReceipt(offer)).ShowDialog(this);
+                using (var receipt = new ReceiptForm(ContractFactory.BuildReceipt(offer)))
+                {
+                    receipt.ShowDialog(this);
+                }
                 return;
             }
         }

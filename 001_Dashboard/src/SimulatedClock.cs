@@ -93,7 +93,7 @@ namespace Dashboard
             this.Minute += deltaMinutes;
             if (this.Minute >= 60)
             {
-                this.Minute = 0;
+                this.Minute -= 60;
                 this.Hour++;
             }
 
@@ -165,8 +165,7 @@ namespace Dashboard
         }
 
         /// <summary>
-        /// The object initializer runs after the constructor, so the measurement fields still hold
-        /// the constructor's values.
+        /// The object initializer runs after the constructor, so it sets the measured month too.
         /// </summary>
         public static SimulatedClock FromDateTime(DateTime dt)
         {
@@ -177,7 +176,9 @@ namespace Dashboard
                 Day = dt.Day,
                 Hour = dt.Hour,
                 Minute = dt.Minute,
-                WeekdayIndex = (Weekday)(((int)dt.DayOfWeek + 6) % 7)
+                WeekdayIndex = (Weekday)(((int)dt.DayOfWeek + 6) % 7),
+                measureYear = dt.Year,
+                measureMonth = dt.Month
             };
         }
 

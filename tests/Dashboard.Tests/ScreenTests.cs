@@ -130,6 +130,25 @@ namespace Dashboard.Tests
         }
 
         [Fact]
+        public void LogsSectionReplacesAndReleasesItsLabelsOnEachNotification()
+        {
+            NewGame();
+            using (var main = new MainForm())
+            {
+                main.Show();
+                Find<Button>(main, b => b.Text == StringTable.cxp()).PerformClick();
+                main.ShowNotification("first", AppState.Priority.Low);
+                Label first = Find<Label>(main, l => l.Text.EndsWith("first"));
+
+                main.ShowNotification("second", AppState.Priority.High);
+
+                Assert.True(first.IsDisposed);
+                Assert.Equal(2, All<Label>(main).Count(l => l.Text.EndsWith("first") || l.Text.EndsWith("second")));
+                main.Hide();
+            }
+        }
+
+        [Fact]
         public void UnpaidCardOpensTheFleetListWithTheUnpaidContracts()
         {
             var wallet = NewGame();

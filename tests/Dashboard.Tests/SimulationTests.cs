@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Numerics;
+using System.Reflection;
 using System.Security.Cryptography;
 using Dashboard;
 using Payloads;
@@ -227,6 +229,47 @@ namespace Dashboard.Tests
             }
             Assert.Equal(new[] { a, b, c, d }, new[] { plane.CounterA, plane.CounterB, plane.CounterC, plane.CounterD });
             Assert.Equal(Contract.ChargeKind.Idle, plane.State);
+        }
+
+        [Fact]
+        public void ProcessPatients_PassesOverAnEmptyEntryAndEndsAZeroTurnaround()
+        {
+            var plane = new Contract { Offer = new ContractOffer(), Location = "FRA", State = Contract.ChargeKind.Turnaround };
+            var wallet = new Wallet { DisplayName = "FRA" };
+            wallet.Contracts.Add(null);
+            wallet.Contracts.Add(plane);
+            AppState.Simulation = wallet;
+
+            PatientSystem.ProcessPatients(wallet);
+
+            Assert.Equal(Contract.ChargeKind.Idle, plane.State);
+            Assert.Equal(0, plane.IdleMinutes);
+        }
+
+        [Fact]
+        public void CalculateFare_ReadsTheCityDataAlikeInEveryCulture()
+        {
+            Wallet wallet = NewGame(new DateTime(2026, 6, 1, 0, 0, 0));
+            var run = new SimulationRun(Route("IST", "DXB"), null, new DateTime(2026, 6, 1, 9, 0, 0), 1);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            var amounts = new decimal[2];
+            try
+            {
+                // The comma-decimal culture first, so the data stays loaded as the invariant one reads it.
+                string[] cultures = { "de-DE", "" };
+                for (int i = 0; i < 2; i++)
+                {
+                    CultureInfo.CurrentCulture = new CultureInfo(cultures[i]);
+                    // The city data is read once per process: this makes the next fare read it again.
+                    typeof(FareCalculator).GetField("_driversLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                    amounts[i] = FareCalculator.CalculateFare(run, wallet, new Margin(1000, 1000, 1000, 1000)).Amount;
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(amounts[1], amounts[0]);
         }
 
         [Fact]
