@@ -26,8 +26,8 @@ namespace Dashboard
             AddRow("account_dialog.credit", wallet.Credit.ToString(amount));
             AddRow("account_dialog.aircraft", contract.Name);
             AddRow("account_dialog.type", contract.Offer?.Name);
-            AddRow("account_dialog.rented", LocalizationManager.T(contract.eib ? "account_dialog.yes" : "account_dialog.no"));
-            AddRow("account_dialog.monthly_payment", contract.eil.ToString(amount));
+            AddRow("account_dialog.rented", LocalizationManager.T(contract.IsRented ? "account_dialog.yes" : "account_dialog.no"));
+            AddRow("account_dialog.monthly_payment", contract.MonthlyRent.ToString(amount));
             AddRow("account_dialog.hours", contract.TotalHours.ToString(amount));
             AddRow("account_dialog.fuel_cost", contract.FuelCost.ToString(amount));
             AddRow("account_dialog.navigation_cost", contract.NavigationCost.ToString(amount));

@@ -11,17 +11,17 @@ namespace Dashboard
     /// </summary>
     public static class AppConfig
     {
-        public static List<ContractOffer> ege { get; set; } = new List<ContractOffer>();
+        public static List<ContractOffer> Offers { get; set; } = new List<ContractOffer>();
 
         /// <summary>
         /// Loads the offers table (a JSON array of ContractOffer) from the path. When it cannot be
         /// read, the error is shown over the owner and the offers stay as they were.
         /// </summary>
-        public static void bdo(string path, Form owner)
+        public static void LoadOffers(string path, Form owner)
         {
             try
             {
-                ege = JsonSerializer.Deserialize<List<ContractOffer>>(File.ReadAllText(path));
+                Offers = JsonSerializer.Deserialize<List<ContractOffer>>(File.ReadAllText(path));
             }
             catch (Exception ex)
             {

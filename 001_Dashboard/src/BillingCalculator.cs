@@ -156,16 +156,16 @@ namespace Dashboard
                 BigInteger penalties = 0L;
                 foreach (Contract contract in wallet.Contracts)
                 {
-                    if (contract.eib)
+                    if (contract.IsRented)
                     {
-                        penalties += new BigInteger(contract.eil);
+                        penalties += new BigInteger(contract.MonthlyRent);
                     }
                 }
                 foreach (Contract contract in wallet.Contracts)
                 {
-                    if (contract.eib)
+                    if (contract.IsRented)
                     {
-                        FileLogger.Log(StringTable.dwg() + contract.ehd + StringTable.dwh() + contract.Offer + StringTable.dwi() + contract.eih + StringTable.dwj() + contract.eik.ToString(StringTable.cmt()) + StringTable.dwk() + contract.eil.ToString(StringTable.cmt()));
+                        FileLogger.Log(StringTable.dwg() + contract.Id + StringTable.dwh() + contract.Offer + StringTable.dwi() + contract.StartDate + StringTable.dwj() + contract.PurchasePrice.ToString(StringTable.cmt()) + StringTable.dwk() + contract.MonthlyRent.ToString(StringTable.cmt()));
                     }
                 }
                 FileLogger.Log(StringTable.dwl() + contractCount);
@@ -251,7 +251,7 @@ namespace Dashboard
             total += fixedCosts;
             lastPeriodTotal = total;
             FileLogger.Log(StringTable.dxg() + total.ToString(StringTable.cmt()));
-            AppState.Scenario?.bcg();
+            AppState.Scenario?.OnMonthlyBillCharged();
             // The check runs after the coins deduction and the scenario call, against this
             // wallet's Coins and Floor.
             if (wallet.Coins < wallet.Floor)
@@ -468,7 +468,7 @@ namespace Dashboard
                 if (item != null)
                 {
                     decimal usage = (decimal)(item.ehw + item.ehx) / (decimal)minutesInMonth;
-                    FileLogger.Log(StringTable.dyd() + item.ehd + StringTable.dhw() + usage.ToString(StringTable.ctf()));
+                    FileLogger.Log(StringTable.dyd() + item.Id + StringTable.dhw() + usage.ToString(StringTable.ctf()));
                     // The ehw and ehx counters are reset after they are read, so calling this
                     // twice in one period gives zero the second time.
                     item.ehw = 0;

@@ -167,14 +167,14 @@ namespace Dashboard
         {
             // Each table is loaded only when it is null or empty, so reopening this dialog does
             // not reload data already present.
-            if (AppConfig.ege == null || AppConfig.ege.Count == 0)
+            if (AppConfig.Offers == null || AppConfig.Offers.Count == 0)
             {
-                AppConfig.bdo(StringTable.ckd(), this);
+                AppConfig.LoadOffers(StringTable.ckd(), this);
             }
 
             if (ProfileStore.Entries == null || ProfileStore.Entries.Count == 0)
             {
-                ProfileStore.bpj(StringTable.cke());
+                ProfileStore.LoadAirports(StringTable.cke());
             }
         }
 
@@ -190,8 +190,8 @@ namespace Dashboard
             // Regions are trimmed and compared case-insensitively. "Europe" and " europe" become
             // one entry, and the first spelling seen is the one kept.
             foreach (var continent in ProfileStore.Entries.Values
-                         .Where(entry => entry != null && !string.IsNullOrWhiteSpace(entry.eju))
-                         .Select(entry => entry.eju.Trim())
+                         .Where(entry => entry != null && !string.IsNullOrWhiteSpace(entry.Region))
+                         .Select(entry => entry.Region.Trim())
                          .Distinct(StringComparer.OrdinalIgnoreCase)
                          .OrderBy(name => name, StringComparer.OrdinalIgnoreCase)
                          .ToList())
@@ -222,15 +222,15 @@ namespace Dashboard
             airportComboBox.Items.Clear();
             var selectedRegion = region;
 
-            // Airports without an ejr code are skipped. They are sorted by ejt, then by ejr, both
+            // Airports without an Iata code are skipped. They are sorted by Name, then by Iata, both
             // case-insensitive.
             var airports = ProfileStore.Entries.Values
                 .Where(airport => airport != null)
-                .Where(airport => !string.IsNullOrWhiteSpace(airport.ejr))
+                .Where(airport => !string.IsNullOrWhiteSpace(airport.Iata))
                 .Where(airport => string.IsNullOrWhiteSpace(selectedRegion) ||
-                                  string.Equals(airport.eju?.Trim(), selectedRegion.Trim(), StringComparison.OrdinalIgnoreCase))
-                .OrderBy(airport => airport.ejt ?? string.Empty, StringComparer.OrdinalIgnoreCase)
-                .ThenBy(airport => airport.ejr ?? string.Empty, StringComparer.OrdinalIgnoreCase)
+                                  string.Equals(airport.Region?.Trim(), selectedRegion.Trim(), StringComparison.OrdinalIgnoreCase))
+                .OrderBy(airport => airport.Name ?? string.Empty, StringComparer.OrdinalIgnoreCase)
+                .ThenBy(airport => airport.Iata ?? string.Empty, StringComparer.OrdinalIgnoreCase)
                 .Select(airport => new ListItem(airport))
                 .ToList();
 
@@ -338,10 +338,10 @@ namespace Dashboard
             // Fallback chain for the home airport code: the selected airport, then the first key
             // in ProfileStore.Entries, then a fixed string. A code is set even when the airport list
             // is empty.
-            var airportCode = departureAirport?.ejr ?? ProfileStore.Entries.Keys.FirstOrDefault() ?? StringTable.ckw();
-            // The region combo wins over the airport's own eju. With no regions, the airport's eju
+            var airportCode = departureAirport?.Iata ?? ProfileStore.Entries.Keys.FirstOrDefault() ?? StringTable.ckw();
+            // The region combo wins over the airport's own Region. With no regions, the airport's Region
             // is used, and failing that a fixed string.
-            var region = regionComboBox.SelectedItem?.ToString() ?? departureAirport?.eju ?? StringTable.ckx();
+            var region = regionComboBox.SelectedItem?.ToString() ?? departureAirport?.Region ?? StringTable.ckx();
             var wallet = new Wallet
             {
                 Code = airlineNameTextBox.Text,
@@ -700,8 +700,8 @@ namespace Dashboard
         }
 
         /// <summary>
-        /// Wraps a CodeEntry for the airport combo. ToString supplies the displayed text, ejr
-        /// followed by ejt, and an empty string for a null record.
+        /// Wraps a CodeEntry for the airport combo. ToString supplies the displayed text, Iata
+        /// followed by Name, and an empty string for a null record.
         /// </summary>
         private sealed class ListItem
         {
@@ -719,7 +719,7 @@ namespace Dashboard
                     return string.Empty;
                 }
 
-                return Record.ejr + StringTable.cpq() + Record.ejt;
+                return Record.Iata + StringTable.cpq() + Record.Name;
             }
         }
     }

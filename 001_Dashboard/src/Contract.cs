@@ -17,29 +17,29 @@ namespace Dashboard
             Maintenance
         }
 
-        public string ehd { get; set; }
+        public string Id { get; set; }
         public string Name { get; set; }
         public ContractOffer Offer { get; set; }
 
         /// <summary>
-        /// True for a rented aircraft; rented aircraft pay eil every month.
+        /// True for a rented aircraft; rented aircraft pay MonthlyRent every month.
         /// </summary>
-        public bool eib { get; set; }
+        public bool IsRented { get; set; }
 
         /// <summary>
         /// Game date the contract started.
         /// </summary>
-        public DateTime eih { get; set; }
+        public DateTime StartDate { get; set; }
 
         /// <summary>
         /// Value of the aircraft (the offer's purchase price).
         /// </summary>
-        public decimal eik { get; set; }
+        public decimal PurchasePrice { get; set; }
 
         /// <summary>
-        /// Monthly rent paid while eib is set.
+        /// Monthly rent paid while IsRented is set.
         /// </summary>
-        public decimal eil { get; set; }
+        public decimal MonthlyRent { get; set; }
 
         public int ehw { get; set; }
         public int ehx { get; set; }

@@ -10,18 +10,18 @@ namespace Dashboard
     {
         /// <summary>
         /// A new aircraft of the offer's type, idle at the wallet's home airport, with zeroed
-        /// counters. Its monthly rent is the offer's RentPrice (charged only while eib is set).
+        /// counters. Its monthly rent is the offer's RentPrice (charged only while IsRented is set).
         /// </summary>
-        public static Contract bdu(Wallet wallet, ContractOffer offer, string name)
+        public static Contract Create(Wallet wallet, ContractOffer offer, string name)
         {
             return new Contract
             {
-                ehd = Guid.NewGuid().ToString("N").Substring(0, 8),
+                Id = Guid.NewGuid().ToString("N").Substring(0, 8),
                 Name = name,
                 Offer = offer,
-                eih = wallet.Calendar?.ToDateTime() ?? DateTime.Today,
-                eik = offer.TotalPurchasePrice,
-                eil = offer.RentPrice,
+                StartDate = wallet.Calendar?.ToDateTime() ?? DateTime.Today,
+                PurchasePrice = offer.TotalPurchasePrice,
+                MonthlyRent = offer.RentPrice,
                 Location = wallet.DisplayName,
                 State = Contract.ChargeKind.Idle,
                 BurnRate = offer.FuelBurn,
@@ -39,7 +39,7 @@ namespace Dashboard
         public static Contract BuildReceipt(ContractOffer offer)
         {
             Wallet wallet = AppState.Simulation ?? new Wallet();
-            Contract contract = bdu(wallet, offer, offer.Name);
+            Contract contract = Create(wallet, offer, offer.Name);
             contract.PlayerName = wallet.Phone;
             contract.AirlineName = wallet.Code;
             contract.CompanyName = offer.Manufacturer;

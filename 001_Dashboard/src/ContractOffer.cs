@@ -1,7 +1,7 @@
 namespace Dashboard
 {
     /// <summary>
-    /// An aircraft type on offer, one row of the offers table (AppConfig.ege). RentPrice is the
+    /// An aircraft type on offer, one row of the offers table (AppConfig.Offers). RentPrice is the
     /// monthly rent (charged when renting and then every month), TotalPurchasePrice the price of
     /// buying it.
     /// </summary>
@@ -39,10 +39,10 @@ namespace Dashboard
         public double FuelBurn { get; set; }
 
         /// <summary>
-        /// Daily crew rates for the weekly cost estimate: ejc flight crew, ejd cabin crew.
+        /// Daily crew rates for the weekly cost estimate.
         /// </summary>
-        public int ejc { get; set; }
-        public int ejd { get; set; }
+        public int FlightCrewRate { get; set; }
+        public int CabinCrewRate { get; set; }
 
         /// <summary>
         /// Flight hours after which the A to D checks fall due, and what each check costs.

@@ -38,35 +38,35 @@ namespace Dashboard
             InitializeComponent();
             ApplyTexts();
 
-            totalCard.eef = IconChar.PlaneUp;
-            totalCard.eeg = Color.FromArgb(173, 214, 255);
-            totalCard.eeh = 48;
-            totalCard.aqh(TotalCardClick);
+            totalCard.Icon = IconChar.PlaneUp;
+            totalCard.IconColor = Color.FromArgb(173, 214, 255);
+            totalCard.IconSize = 48;
+            totalCard.AddClickHandler(TotalCardClick);
 
-            unpaidCard.eee = StringTable.csy();
-            unpaidCard.eef = IconChar.PlaneUp;
-            unpaidCard.eeg = Color.FromArgb(173, 214, 255);
-            unpaidCard.eeh = 48;
-            unpaidCard.aqh(UnpaidCardClick);
+            unpaidCard.Value = StringTable.csy();
+            unpaidCard.Icon = IconChar.PlaneUp;
+            unpaidCard.IconColor = Color.FromArgb(173, 214, 255);
+            unpaidCard.IconSize = 48;
+            unpaidCard.AddClickHandler(UnpaidCardClick);
 
-            paidCard.eee = StringTable.csz();
-            paidCard.eef = IconChar.PlaneUp;
-            paidCard.eeg = Color.FromArgb(173, 214, 255);
-            paidCard.eeh = 48;
-            paidCard.aqh(PaidCardClick);
+            paidCard.Value = StringTable.csz();
+            paidCard.Icon = IconChar.PlaneUp;
+            paidCard.IconColor = Color.FromArgb(173, 214, 255);
+            paidCard.IconSize = 48;
+            paidCard.AddClickHandler(PaidCardClick);
 
-            creditCard.eee = StringTable.cta();
-            creditCard.eef = IconChar.PlaneDeparture;
-            creditCard.eeg = Color.FromArgb(173, 214, 255);
-            creditCard.eeh = 48;
-            creditCard.eed = StringTable.ctb();
-            // This second assignment replaces the eee value set three lines above.
-            creditCard.eee = StringTable.ctc();
+            creditCard.Value = StringTable.cta();
+            creditCard.Icon = IconChar.PlaneDeparture;
+            creditCard.IconColor = Color.FromArgb(173, 214, 255);
+            creditCard.IconSize = 48;
+            creditCard.Title = StringTable.ctb();
+            // This second assignment replaces the Value set four lines above.
+            creditCard.Value = StringTable.ctc();
 
-            costCard.eee = StringTable.ctd();
-            costCard.eef = IconChar.CreditCard;
-            costCard.eeh = 48;
-            costCard.eeg = Color.FromArgb(173, 214, 255);
+            costCard.Value = StringTable.ctd();
+            costCard.Icon = IconChar.CreditCard;
+            costCard.IconSize = 48;
+            costCard.IconColor = Color.FromArgb(173, 214, 255);
 
             RefreshMetrics();
 
@@ -112,8 +112,8 @@ namespace Dashboard
                 return;
             }
 
-            host.bbu(HostDataChanged);
-            host.bbw(HostDataChanged);
+            host.AddNotificationHandler(HostDataChanged);
+            host.AddDataChangedHandler(HostDataChanged);
         }
 
         private void DetachHost()
@@ -123,8 +123,8 @@ namespace Dashboard
                 return;
             }
 
-            host.bbv(HostDataChanged);
-            host.bbx(HostDataChanged);
+            host.RemoveNotificationHandler(HostDataChanged);
+            host.RemoveDataChangedHandler(HostDataChanged);
             // Clearing host lets a later show attach again.
             host = null;
         }
@@ -178,8 +178,8 @@ namespace Dashboard
             // With no simulation the cards show zero counts and amounts instead of failing.
             var contracts = wallet?.Contracts ?? new List<Contract>();
             var totalCount = contracts.Count;
-            var unpaidCount = contracts.Count(contract => contract != null && !contract.eib);
-            var paidCount = contracts.Count(contract => contract != null && contract.eib);
+            var unpaidCount = contracts.Count(contract => contract != null && !contract.IsRented);
+            var paidCount = contracts.Count(contract => contract != null && contract.IsRented);
 
             decimal paidTotal = default(decimal);
             decimal fees = default(decimal);
@@ -191,14 +191,14 @@ namespace Dashboard
                 // includes.
                 if (contract != null && contract.Offer != null)
                 {
-                    if (contract.eib)
+                    if (contract.IsRented)
                     {
-                        paidTotal += contract.eil;
+                        paidTotal += contract.MonthlyRent;
                     }
 
                     // A contract adds the higher fee of 65000 when Offer.Capacity is at least 250 or
                     // Offer.Range is at least 6000, otherwise 35000. Example: one paid contract with
-                    // eil 100000 and Capacity 300, plus one unpaid contract with Capacity 100 and Range 5000,
+                    // MonthlyRent 100000 and Capacity 300, plus one unpaid contract with Capacity 100 and Range 5000,
                     // gives cost 100000 + 65000 + 35000 = 200000.
                     var expensiveRange = contract.Offer.Capacity >= 250 || !(contract.Offer.Range < 6000);
                     fees += expensiveRange ? 65000m : 35000m;
@@ -209,11 +209,11 @@ namespace Dashboard
             credit = Math.Max(0m, wallet?.Credit ?? 0m);
             cost = paidTotal + fees;
 
-            totalCard.eee = totalCount.ToString(StringTable.cmp());
-            unpaidCard.eee = unpaidCount.ToString(StringTable.cmp());
-            paidCard.eee = paidCount.ToString(StringTable.cmp());
-            creditCard.eee = credit.ToString(StringTable.ctf());
-            costCard.eee = $"{StringTable.cpm()}{cost.ToString(StringTable.cmt())}";
+            totalCard.Value = totalCount.ToString(StringTable.cmp());
+            unpaidCard.Value = unpaidCount.ToString(StringTable.cmp());
+            paidCard.Value = paidCount.ToString(StringTable.cmp());
+            creditCard.Value = credit.ToString(StringTable.ctf());
+            costCard.Value = $"{StringTable.cpm()}{cost.ToString(StringTable.cmt())}";
         }
 
         private void ShowAllContracts()
@@ -232,20 +232,20 @@ namespace Dashboard
 
         private void ShowUnpaidContracts()
         {
-            new InvoiceListDialog(AppState.Simulation.Contracts.Where((Contract x) => !x.eib).ToList(), StringTable.cti())
+            new InvoiceListDialog(AppState.Simulation.Contracts.Where((Contract x) => !x.IsRented).ToList(), StringTable.cti())
                 .ShowDialog(this);
         }
 
         private void ShowPaidContracts()
         {
-            new InvoiceListDialog(AppState.Simulation.Contracts.Where((Contract x) => x.eib).ToList(), StringTable.ctj())
+            new InvoiceListDialog(AppState.Simulation.Contracts.Where((Contract x) => x.IsRented).ToList(), StringTable.ctj())
                 .ShowDialog(this);
         }
 
         private void UsersButtonClick(object sender, EventArgs e)
         {
             _ = AppState.Simulation;
-            new RecordListForm(AppConfig.ege, StringTable.ctk()).ShowDialog(this);
+            new RecordListForm(AppConfig.Offers, StringTable.ctk()).ShowDialog(this);
             // Metrics are recalculated after the modal user list closes.
             RefreshMetrics();
         }
@@ -330,40 +330,40 @@ namespace Dashboard
             contractsPanel.Size = new System.Drawing.Size(1184, 130);
             contractsPanel.TabIndex = 1;
             contractsPanel.WrapContents = false;
-            totalCard.eei = FontAwesome.Sharp.IconChar.None;
-            totalCard.eej = System.Drawing.Color.Red;
-            totalCard.eek = false;
-            totalCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            totalCard.eeg = System.Drawing.Color.Gray;
-            totalCard.eeh = 40;
-            totalCard.eed = StringTable.csd();
-            totalCard.eee = StringTable.crc();
+            totalCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            totalCard.BadgeColor = System.Drawing.Color.Red;
+            totalCard.ShowBadge = false;
+            totalCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            totalCard.IconColor = System.Drawing.Color.Gray;
+            totalCard.IconSize = 40;
+            totalCard.Title = StringTable.csd();
+            totalCard.Value = StringTable.crc();
             totalCard.Location = new System.Drawing.Point(30, 2);
             totalCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             totalCard.Name = StringTable.cto();
             totalCard.Size = new System.Drawing.Size(250, 119);
             totalCard.TabIndex = 0;
-            unpaidCard.eei = FontAwesome.Sharp.IconChar.None;
-            unpaidCard.eej = System.Drawing.Color.Red;
-            unpaidCard.eek = false;
-            unpaidCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            unpaidCard.eeg = System.Drawing.Color.Gray;
-            unpaidCard.eeh = 40;
-            unpaidCard.eed = StringTable.cti();
-            unpaidCard.eee = StringTable.crc();
+            unpaidCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            unpaidCard.BadgeColor = System.Drawing.Color.Red;
+            unpaidCard.ShowBadge = false;
+            unpaidCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            unpaidCard.IconColor = System.Drawing.Color.Gray;
+            unpaidCard.IconSize = 40;
+            unpaidCard.Title = StringTable.cti();
+            unpaidCard.Value = StringTable.crc();
             unpaidCard.Location = new System.Drawing.Point(314, 2);
             unpaidCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             unpaidCard.Name = StringTable.ctp();
             unpaidCard.Size = new System.Drawing.Size(250, 119);
             unpaidCard.TabIndex = 1;
-            paidCard.eei = FontAwesome.Sharp.IconChar.None;
-            paidCard.eej = System.Drawing.Color.Red;
-            paidCard.eek = false;
-            paidCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            paidCard.eeg = System.Drawing.Color.Gray;
-            paidCard.eeh = 40;
-            paidCard.eed = StringTable.ctj();
-            paidCard.eee = StringTable.crc();
+            paidCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            paidCard.BadgeColor = System.Drawing.Color.Red;
+            paidCard.ShowBadge = false;
+            paidCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            paidCard.IconColor = System.Drawing.Color.Gray;
+            paidCard.IconSize = 40;
+            paidCard.Title = StringTable.ctj();
+            paidCard.Value = StringTable.crc();
             paidCard.Location = new System.Drawing.Point(598, 2);
             paidCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             paidCard.Name = StringTable.ctq();
@@ -402,41 +402,41 @@ namespace Dashboard
             financePanel.Size = new System.Drawing.Size(1184, 130);
             financePanel.TabIndex = 3;
             financePanel.WrapContents = false;
-            creditCard.eei = FontAwesome.Sharp.IconChar.None;
-            creditCard.eej = System.Drawing.Color.Red;
-            creditCard.eek = false;
-            creditCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            creditCard.eeg = System.Drawing.Color.Gray;
-            creditCard.eeh = 40;
-            creditCard.eed = StringTable.ctr();
-            creditCard.eee = StringTable.crc();
+            creditCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            creditCard.BadgeColor = System.Drawing.Color.Red;
+            creditCard.ShowBadge = false;
+            creditCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            creditCard.IconColor = System.Drawing.Color.Gray;
+            creditCard.IconSize = 40;
+            creditCard.Title = StringTable.ctr();
+            creditCard.Value = StringTable.crc();
             creditCard.Location = new System.Drawing.Point(30, 2);
             creditCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             creditCard.Name = StringTable.cts();
             creditCard.Size = new System.Drawing.Size(250, 119);
             creditCard.TabIndex = 0;
-            hiddenCard.eei = FontAwesome.Sharp.IconChar.None;
-            hiddenCard.eej = System.Drawing.Color.Red;
-            hiddenCard.eek = false;
-            hiddenCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            hiddenCard.eeg = System.Drawing.Color.Gray;
-            hiddenCard.eeh = 40;
-            hiddenCard.eed = StringTable.ctt();
-            hiddenCard.eee = StringTable.crc();
+            hiddenCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            hiddenCard.BadgeColor = System.Drawing.Color.Red;
+            hiddenCard.ShowBadge = false;
+            hiddenCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            hiddenCard.IconColor = System.Drawing.Color.Gray;
+            hiddenCard.IconSize = 40;
+            hiddenCard.Title = StringTable.ctt();
+            hiddenCard.Value = StringTable.crc();
             hiddenCard.Location = new System.Drawing.Point(314, 2);
             hiddenCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             hiddenCard.Name = StringTable.ctu();
             hiddenCard.Size = new System.Drawing.Size(250, 119);
             hiddenCard.TabIndex = 1;
             hiddenCard.Visible = false;
-            costCard.eei = FontAwesome.Sharp.IconChar.None;
-            costCard.eej = System.Drawing.Color.Red;
-            costCard.eek = false;
-            costCard.eef = FontAwesome.Sharp.IconChar.Plane;
-            costCard.eeg = System.Drawing.Color.Gray;
-            costCard.eeh = 40;
-            costCard.eed = StringTable.ctv();
-            costCard.eee = StringTable.crc();
+            costCard.BadgeIcon = FontAwesome.Sharp.IconChar.None;
+            costCard.BadgeColor = System.Drawing.Color.Red;
+            costCard.ShowBadge = false;
+            costCard.Icon = FontAwesome.Sharp.IconChar.Plane;
+            costCard.IconColor = System.Drawing.Color.Gray;
+            costCard.IconSize = 40;
+            costCard.Title = StringTable.ctv();
+            costCard.Value = StringTable.crc();
             costCard.Location = new System.Drawing.Point(598, 2);
             costCard.Margin = new System.Windows.Forms.Padding(30, 2, 4, 2);
             costCard.Name = StringTable.ctw();

@@ -82,8 +82,8 @@ namespace Dashboard {
 		/// </summary>
 		public void BindState(MainForm form) {
 			hostForm = form;
-			hostForm.bbw(this.RefreshCoins);
-			hostForm.bbu(this.HighlightMenu);
+			hostForm.AddDataChangedHandler(this.RefreshCoins);
+			hostForm.AddNotificationHandler(this.HighlightMenu);
 		}
 
 		private void RefreshCoins() {

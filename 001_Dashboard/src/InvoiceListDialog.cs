@@ -113,7 +113,7 @@ namespace Dashboard
 
         private static Station ToStation(CodeEntry entry)
         {
-            return new Station { IataCode = entry.ejr, Icao = entry.Icao, City = entry.City, Name = entry.ejt };
+            return new Station { IataCode = entry.Iata, Icao = entry.Icao, City = entry.City, Name = entry.Name };
         }
     }
 }

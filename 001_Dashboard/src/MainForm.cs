@@ -9,7 +9,7 @@ namespace Dashboard
     /// <summary>
     /// The game window: header, section sidebar, the dashboard and the other sections, and the
     /// button that plays one month. It is AppState.Scenario, and tells its subscribers when a
-    /// notification arrives (bbu) or the game data changes (bbw).
+    /// notification arrives or the game data changes.
     /// </summary>
     public class MainForm : Form
     {
@@ -96,27 +96,27 @@ namespace Dashboard
             FormClosed += (s, e) => Application.Exit();
         }
 
-        public void bbu(Action<string> handler)
+        public void AddNotificationHandler(Action<string> handler)
         {
             notified += handler;
         }
 
-        public void bbu(Action handler)
+        public void AddNotificationHandler(Action handler)
         {
             notifiedPlain += handler;
         }
 
-        public void bbv(Action handler)
+        public void RemoveNotificationHandler(Action handler)
         {
             notifiedPlain -= handler;
         }
 
-        public void bbw(Action handler)
+        public void AddDataChangedHandler(Action handler)
         {
             dataChanged += handler;
         }
 
-        public void bbx(Action handler)
+        public void RemoveDataChangedHandler(Action handler)
         {
             dataChanged -= handler;
         }
@@ -124,7 +124,7 @@ namespace Dashboard
         /// <summary>
         /// Called after the monthly bill has been charged: coins and figures are shown afresh.
         /// </summary>
-        public void bcg()
+        public void OnMonthlyBillCharged()
         {
             RefreshDashboard();
         }

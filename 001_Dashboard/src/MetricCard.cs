@@ -6,8 +6,8 @@ using FontAwesome.Sharp;
 namespace Dashboard
 {
     /// <summary>
-    /// Dashboard card: a title (eed) over a large value (eee) in the icon colour (eeg). The icons
-    /// (eef, and the badge eei shown when eek is set) are kept as values; nothing draws glyphs.
+    /// Dashboard card: a title over a large value in the icon colour. The icons (Icon, and the badge
+    /// BadgeIcon shown when ShowBadge is set) are kept as values; nothing draws glyphs.
     /// </summary>
     public class MetricCard : UserControl
     {
@@ -39,45 +39,45 @@ namespace Dashboard
         }
 
         /// <summary>Card title.</summary>
-        public string eed
+        public string Title
         {
             get => titleLabel.Text;
             set => titleLabel.Text = value;
         }
 
         /// <summary>Shown value.</summary>
-        public string eee
+        public string Value
         {
             get => valueLabel.Text;
             set => valueLabel.Text = value;
         }
 
         /// <summary>Card icon.</summary>
-        public IconChar eef { get; set; }
+        public IconChar Icon { get; set; }
 
         /// <summary>Icon colour; the value is written in it.</summary>
-        public Color eeg
+        public Color IconColor
         {
             get => valueLabel.ForeColor;
             set => valueLabel.ForeColor = value;
         }
 
         /// <summary>Icon size.</summary>
-        public int eeh { get; set; }
+        public int IconSize { get; set; }
 
         /// <summary>Badge icon.</summary>
-        public IconChar eei { get; set; }
+        public IconChar BadgeIcon { get; set; }
 
         /// <summary>Badge colour.</summary>
-        public Color eej { get; set; }
+        public Color BadgeColor { get; set; }
 
         /// <summary>Badge shown.</summary>
-        public bool eek { get; set; }
+        public bool ShowBadge { get; set; }
 
         /// <summary>
         /// Subscribes the handler to clicks anywhere on the card, its labels included.
         /// </summary>
-        public void aqh(EventHandler handler)
+        public void AddClickHandler(EventHandler handler)
         {
             Click += handler;
             foreach (Control control in Controls)

@@ -18,7 +18,7 @@ namespace Dashboard
         /// Loads the airport table (a JSON array of CodeEntry) from the path; a later row with the
         /// same code replaces an earlier one.
         /// </summary>
-        public static void bpj(string path)
+        public static void LoadAirports(string path)
         {
             var entries = new Dictionary<string, CodeEntry>(StringComparer.OrdinalIgnoreCase);
             foreach (CodeEntry entry in JsonSerializer.Deserialize<List<CodeEntry>>(File.ReadAllText(path)))

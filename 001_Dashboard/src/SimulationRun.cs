@@ -146,10 +146,10 @@ namespace Dashboard
         /// A null entry counts as a zero offset.
         /// </summary>
         private DateTime ApplyOffset(DateTime time, CodeEntry entry)
-            => time.AddHours(entry?.ejx ?? 0);
+            => time.AddHours(entry?.UtcOffset ?? 0);
 
         private DateTime RemoveOffset(DateTime time, CodeEntry entry)
-            => time.AddHours(-(entry?.ejx ?? 0));
+            => time.AddHours(-(entry?.UtcOffset ?? 0));
 
         public DateTime GetBaseTime()
             => BaseTime;

@@ -137,8 +137,8 @@ namespace Dashboard
 
         /// <summary>
         /// Weekly cost estimate over seven simulated days starting at the calendar date, or today
-        /// when no calendar is set. owed selects the ejc rate with the 10h daily and 50h weekly
-        /// rest thresholds; otherwise ejd with 11h and 55h. Returns 0 when there are no contracts.
+        /// when no calendar is set. owed selects FlightCrewRate with the 10h daily and 50h weekly
+        /// rest thresholds; otherwise CabinCrewRate with 11h and 55h. Returns 0 when there are no contracts.
         /// </summary>
         private int EstimateCost(bool owed)
         {
@@ -155,7 +155,7 @@ namespace Dashboard
                 // With no events at all, the estimate is the summed daily rates plus a
                 // ceiling-rounded share: 37% when owed, 17% otherwise. Example: rates 10 and 20
                 // owed give 30 + ceil(11.1) = 42.
-                int fallbackFuel = Contracts.Sum(e => owed ? (e.Offer?.ejc ?? 0) : (e.Offer?.ejd ?? 0));
+                int fallbackFuel = Contracts.Sum(e => owed ? (e.Offer?.FlightCrewRate ?? 0) : (e.Offer?.CabinCrewRate ?? 0));
                 int fallbackTime = (int)Math.Ceiling(fallbackFuel * (owed ? 0.37 : 0.17));
                 return fallbackFuel + fallbackTime;
             }
@@ -165,7 +165,7 @@ namespace Dashboard
             {
                 // Contracts with no Offer or a non-positive rate add nothing to the total.
                 if (e?.Offer == null) continue;
-                int dailyF = owed ? e.Offer.ejc : e.Offer.ejd;
+                int dailyF = owed ? e.Offer.FlightCrewRate : e.Offer.CabinCrewRate;
                 if (dailyF <= 0) continue;
 
                 int maxD = 0;
@@ -254,7 +254,7 @@ namespace Dashboard
             // payment succeeds; a failed payment leaves the wallet unchanged.
             if (TrySpend(new BigInteger(offer.TotalPurchasePrice)))
             {
-                Contract contract = ContractFactory.bdu(this, offer, name);
+                Contract contract = ContractFactory.Create(this, offer, name);
 
                 // A negative or missing Capacity is clamped to 0 before it becomes the margin.
                 int cph = Math.Max(0, offer?.Capacity ?? 0);
@@ -262,7 +262,7 @@ namespace Dashboard
 
                 Contracts.Add(contract);
 
-                FileLogger.Log(StringDecoding.StringTable.dyv() + contract.ehd);
+                FileLogger.Log(StringDecoding.StringTable.dyv() + contract.Id);
                 return true;
             }
 
@@ -271,22 +271,22 @@ namespace Dashboard
 
         /// <summary>
         /// Same flow as the standard purchase but charged at RentPrice, and the contract is flagged with
-        /// eib.
+        /// IsRented.
         /// </summary>
         public bool TryBuyPremium(ContractOffer offer, String name)
         {
             if (TrySpend(new BigInteger(offer.RentPrice)))
             {
-                Contract contract = ContractFactory.bdu(this, offer, name);
+                Contract contract = ContractFactory.Create(this, offer, name);
 
                 int cph = Math.Max(0, offer?.Capacity ?? 0);
                 FeeCalculator.SetAdjustedFees(contract, new Margin(cph, 0, 0, 0));
 
-                contract.eib = true;
+                contract.IsRented = true;
 
                 Contracts.Add(contract);
 
-                FileLogger.Log(StringDecoding.StringTable.dyw() + contract.ehd);
+                FileLogger.Log(StringDecoding.StringTable.dyw() + contract.Id);
                 return true;
             }
 
@@ -301,7 +301,7 @@ namespace Dashboard
         {
             Coins -= new BigInteger(amount);
             Contracts.Remove(contract);
-            FileLogger.Log(StringDecoding.StringTable.dyx() + contract.ehd);
+            FileLogger.Log(StringDecoding.StringTable.dyx() + contract.Id);
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace Dashboard
         {
             Coins += new BigInteger(amount);
             Contracts.Remove(contract);
-            FileLogger.Log(StringDecoding.StringTable.dyy() + contract.ehd);
+            FileLogger.Log(StringDecoding.StringTable.dyy() + contract.Id);
         }
 
         private String code;

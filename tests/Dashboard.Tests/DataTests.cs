@@ -39,14 +39,14 @@ namespace Dashboard.Tests
 
         private static List<ContractOffer> ShippedOffers()
         {
-            AppConfig.ege = null;
-            AppConfig.bdo(StringTable.ckd(), null);
-            return AppConfig.ege;
+            AppConfig.Offers = null;
+            AppConfig.LoadOffers(StringTable.ckd(), null);
+            return AppConfig.Offers;
         }
 
         private static Wallet HomeWallet()
         {
-            ProfileStore.bpj(StringTable.cke());
+            ProfileStore.LoadAirports(StringTable.cke());
             var wallet = new Wallet { Code = "Test Air", DisplayName = "LHR" };
             wallet.Coins = wallet.InitialCoins;
             return wallet;
@@ -55,19 +55,19 @@ namespace Dashboard.Tests
         [Fact]
         public void NewGame_ListsShippedRegionsAndAirports_ContinueStartsFromTheSavedWallet()
         {
-            AppConfig.ege = null;
+            AppConfig.Offers = null;
             using (var start = new Form())
             using (var booking = new BookingForm(start))
             {
-                Assert.Contains(AppConfig.ege, o => o.Name == "A320neo");
+                Assert.Contains(AppConfig.Offers, o => o.Name == "A320neo");
                 var regions = Field<ComboBox>(booking, "regionComboBox");
-                var expected = ProfileStore.Entries.Values.Select(e => e.eju).Distinct().OrderBy(r => r, StringComparer.OrdinalIgnoreCase);
+                var expected = ProfileStore.Entries.Values.Select(e => e.Region).Distinct().OrderBy(r => r, StringComparer.OrdinalIgnoreCase);
                 Assert.Equal(expected, regions.Items.Cast<string>());
                 Assert.True(regions.Items.Count > 2);
 
                 regions.SelectedItem = "Europe";
                 var airports = Field<ComboBox>(booking, "airportComboBox");
-                Assert.Equal(ProfileStore.Entries.Values.Count(e => e.eju == "Europe"), airports.Items.Count);
+                Assert.Equal(ProfileStore.Entries.Values.Count(e => e.Region == "Europe"), airports.Items.Count);
                 airports.SelectedItem = airports.Items.Cast<object>().Single(i => i.ToString().StartsWith("LHR"));
                 Field<TextBox>(booking, "airlineNameTextBox").Text = "Test Air";
                 Field<TextBox>(booking, "iataTextBox").Text = "ta";
@@ -79,7 +79,7 @@ namespace Dashboard.Tests
             var wallet = AppState.Simulation;
             Assert.Equal(("Test Air", "LHR", "Europe", "TA", "TST"), (wallet.Code, wallet.DisplayName, wallet.Region, wallet.Phone, wallet.Address));
             Assert.Equal(new BigInteger(500_000_000), wallet.Coins);
-            Assert.Equal("Heathrow Airport", wallet.LoadProfile().ejt);
+            Assert.Equal("Heathrow Airport", wallet.LoadProfile().Name);
             Assert.Equal(new DateTime(2026, 1, 1), wallet.Calendar.ToDateTime());
             Assert.IsType<MainForm>(AppState.Scenario);
             Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "state.json")));
@@ -109,7 +109,7 @@ namespace Dashboard.Tests
             }
 
             Assert.Equal(new BigInteger(500_000_000 - offer.RentPrice - offer.TotalPurchasePrice), wallet.Coins);
-            Assert.Equal(new[] { true, false }, wallet.Contracts.Select(c => c.eib));
+            Assert.Equal(new[] { true, false }, wallet.Contracts.Select(c => c.IsRented));
             foreach (var c in wallet.Contracts)
             {
                 Assert.Same(offer, c.Offer);
@@ -117,8 +117,8 @@ namespace Dashboard.Tests
                 Assert.Equal(offer.Capacity, FeeCalculator.GetAdjustedFees(c).TierA);
             }
             // The rented aircraft pays its rent every month.
-            Assert.Equal(offer.RentPrice, wallet.Contracts[0].eil);
-            Assert.Equal(2, wallet.Contracts.Select(c => c.ehd).Distinct().Count());
+            Assert.Equal(offer.RentPrice, wallet.Contracts[0].MonthlyRent);
+            Assert.Equal(2, wallet.Contracts.Select(c => c.Id).Distinct().Count());
         }
 
         [Theory]
@@ -156,8 +156,8 @@ namespace Dashboard.Tests
             Assert.False(wallet.TrySpend(1));
             Assert.Equal(BigInteger.Zero, wallet.Coins);
 
-            var a = new Contract { ehd = "a", Offer = new ContractOffer { ejc = 10, ejd = 10 } };
-            var b = new Contract { ehd = "b", Offer = new ContractOffer { ejc = 20, ejd = 20 } };
+            var a = new Contract { Id = "a", Offer = new ContractOffer { FlightCrewRate = 10, CabinCrewRate = 10 } };
+            var b = new Contract { Id = "b", Offer = new ContractOffer { FlightCrewRate = 20, CabinCrewRate = 20 } };
             wallet.Contracts.AddRange(new[] { a, b });
             // No events: summed rates plus 37% (owed) or 17% (saved), rounded up: 30 + 12, 30 + 6.
             Assert.Equal(42, wallet.EstimateCostOwed());
@@ -193,7 +193,7 @@ namespace Dashboard.Tests
         [InlineData("DXB", "DXB", 0)]
         public void Distance_IsGreatCircleKmBetweenShippedAirports(string from, string to, double km)
         {
-            ProfileStore.bpj(StringTable.cke());
+            ProfileStore.LoadAirports(StringTable.cke());
             Assert.Equal(km, ProfileStore.GetDistance(ProfileStore.FindByCode(from), ProfileStore.FindByCode(to)), 0);
         }
 
@@ -203,7 +203,7 @@ namespace Dashboard.Tests
         [InlineData("XXX")]
         public void FindByCode_UnknownOrBlankIsNull(string code)
         {
-            ProfileStore.bpj(StringTable.cke());
+            ProfileStore.LoadAirports(StringTable.cke());
             Assert.Null(ProfileStore.FindByCode(code));
         }
 
@@ -230,7 +230,7 @@ namespace Dashboard.Tests
             Assert.Equal(new[] { "A", "B" }, loaded.Contracts.Select(c => c.Name));
             Assert.Same(loaded.Contracts[0].Offer, loaded.Contracts[1].Offer);
             Assert.Equal(offer.TotalPurchasePrice, loaded.Contracts[0].Offer.TotalPurchasePrice);
-            Assert.Equal("Heathrow Airport", loaded.Contracts[0].Profile.ejt);
+            Assert.Equal("Heathrow Airport", loaded.Contracts[0].Profile.Name);
             Assert.Throws<FileNotFoundException>(() => StateFile.LoadState());
         }
 
@@ -242,10 +242,10 @@ namespace Dashboard.Tests
             {
                 owner.Show();
                 Form shownOver = null;
-                Assert.Single(WhileModal(() => AppConfig.bdo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "missing-offers"), owner), f => shownOver = f.Owner));
+                Assert.Single(WhileModal(() => AppConfig.LoadOffers(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "missing-offers"), owner), f => shownOver = f.Owner));
                 Assert.Same(owner, shownOver);
             }
-            Assert.Same(offers, AppConfig.ege);
+            Assert.Same(offers, AppConfig.Offers);
         }
     }
 }

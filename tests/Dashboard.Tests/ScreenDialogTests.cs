@@ -36,12 +36,12 @@ namespace Dashboard.Tests
         [Fact]
         public void FleetList_ListsContracts_OpensPickerForChosenAircraft_AndDispatchesMaintenance()
         {
-            ProfileStore.bpj(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.cke()));
+            ProfileStore.LoadAirports(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.cke()));
             var home = ProfileStore.Entries.Values.First();
-            AppState.Simulation = new Wallet { Code = "Test Air", DisplayName = home.ejr };
+            AppState.Simulation = new Wallet { Code = "Test Air", DisplayName = home.Iata };
             var offer = AppConfigOffer();
-            var idle = new Contract { Name = "HL7001", Location = home.ejr, State = Contract.ChargeKind.Idle, Offer = offer, PendingCheck = StringTable.cnl() };
-            var flying = new Contract { Name = "HL7002", Location = home.ejr, State = Contract.ChargeKind.Flying, Offer = offer };
+            var idle = new Contract { Name = "HL7001", Location = home.Iata, State = Contract.ChargeKind.Idle, Offer = offer, PendingCheck = StringTable.cnl() };
+            var flying = new Contract { Name = "HL7002", Location = home.Iata, State = Contract.ChargeKind.Flying, Offer = offer };
 
             using (var dialog = new InvoiceListDialog(new List<Contract> { idle, flying }, "Fleet"))
             {
@@ -75,16 +75,16 @@ namespace Dashboard.Tests
 
         private static ContractOffer AppConfigOffer()
         {
-            AppConfig.bdo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.ckd()), null);
-            return AppConfig.ege.First();
+            AppConfig.LoadOffers(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.ckd()), null);
+            return AppConfig.Offers.First();
         }
 
         [Fact]
         public void DestinationPicker_FiltersSortedAirports_AndOpensRouteDetails()
         {
-            ProfileStore.bpj(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.cke()));
+            ProfileStore.LoadAirports(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.cke()));
             var entries = ProfileStore.Entries.Values.Take(3).ToList();
-            var stations = entries.Select(e => Station(e.ejr, e.City)).Reverse().ToList();
+            var stations = entries.Select(e => Station(e.Iata, e.City)).Reverse().ToList();
             var origin = stations.Last();
             AppState.Simulation = new Wallet { Code = "Test Air", DisplayName = origin.IataCode };
 

@@ -98,8 +98,8 @@ namespace Dashboard.Tests
             {
                 string raised = null;
                 var plain = 0;
-                main.bbu(message => raised = message);
-                main.bbu(() => plain++);
+                main.AddNotificationHandler(message => raised = message);
+                main.AddNotificationHandler(() => plain++);
 
                 main.ShowNotification("A320 checked", priority);
 
@@ -152,19 +152,19 @@ namespace Dashboard.Tests
         public void UnpaidCardOpensTheFleetListWithTheUnpaidContracts()
         {
             var wallet = NewGame();
-            wallet.Contracts.Add(new Contract { Name = "Paid", eib = true });
+            wallet.Contracts.Add(new Contract { Name = "Paid", IsRented = true });
             wallet.Contracts.Add(new Contract { Name = "Open 1" });
             wallet.Contracts.Add(new Contract { Name = "Open 2" });
             using (var main = new MainForm())
             {
                 main.Show();
                 Application.DoEvents();
-                var card = Find<MetricCard>(main, c => c.eed == StringTable.cti());
+                var card = Find<MetricCard>(main, c => c.Title == StringTable.cti());
 
-                // The click lands on the card's value label: aqh covers the whole card.
+                // The click lands on the card's value label: AddClickHandler covers the whole card.
                 string[] names = null;
                 var dialog = Assert.Single(WhileModal(
-                    () => Click(card.Controls.OfType<Label>().First(l => l.Text == card.eee)),
+                    () => Click(card.Controls.OfType<Label>().First(l => l.Text == card.Value)),
                     f => names = Find<ListView>(f, l => true).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
 
                 Assert.IsType<InvoiceListDialog>(dialog);

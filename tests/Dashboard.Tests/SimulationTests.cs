@@ -29,7 +29,7 @@ namespace Dashboard.Tests
 
         private static Wallet NewGame(DateTime start)
         {
-            ProfileStore.bpj(Shipped(StringTable.cke()));
+            ProfileStore.LoadAirports(Shipped(StringTable.cke()));
             var wallet = new Wallet { Code = "Test Air", DisplayName = "FRA", Calendar = SimulatedClock.FromDateTime(start) };
             wallet.Coins = wallet.InitialCoins;
             AppState.Simulation = wallet;
@@ -58,9 +58,9 @@ namespace Dashboard.Tests
         public void SimulateMonths_FliesSettlesTurnsRoundMaintainsBillsAndSettlesTheYear()
         {
             Wallet wallet = NewGame(new DateTime(2026, 12, 5, 6, 0, 0));
-            AppConfig.ege = null;
-            AppConfig.bdo(Shipped(StringTable.ckd()), null);
-            ContractOffer offer = AppConfig.ege.First(o => o.Name == "A320neo");
+            AppConfig.Offers = null;
+            AppConfig.LoadOffers(Shipped(StringTable.ckd()), null);
+            ContractOffer offer = AppConfig.Offers.First(o => o.Name == "A320neo");
             Assert.True(wallet.TryBuyPremium(offer, "TA-001"));
             BigInteger afterRent = wallet.Coins;
             Contract plane = wallet.Contracts.Single();
@@ -356,7 +356,7 @@ namespace Dashboard.Tests
         public void SimulationRun_TimesFollowOffsetsSpeedAndSeason()
         {
             var plane = new Contract { Offer = new ContractOffer { Speed = 800, TurnaroundTime = 45 } };
-            var route = new PairComparison { First = new CodeEntry { ejx = 2 }, Second = new CodeEntry { ejx = -1 }, Similarity = 800 * 1.04 };
+            var route = new PairComparison { First = new CodeEntry { UtcOffset = 2 }, Second = new CodeEntry { UtcOffset = -1 }, Similarity = 800 * 1.04 };
             var start = new DateTime(2026, 1, 10, 10, 0, 0);
 
             // 10:00 at +2 is 08:00 base; 3 hours later is 11:00 base, 10:00 at -1.
