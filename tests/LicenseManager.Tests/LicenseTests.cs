@@ -7,7 +7,7 @@ namespace LicenseManager.Tests;
 
 public class LicenseTests
 {
-    // L1: the token is three base64url segments; header and payload carry the claims as written.
+    // The token is three base64url segments; header and payload carry the claims as written.
     [Fact]
     public void CreateEs256_writes_claims_into_a_three_segment_token()
     {
@@ -47,7 +47,7 @@ public class LicenseTests
         Assert.Equal(64, Keys.Decode(parts[2]).Length);
     }
 
-    // L2: a well-formed token signed with another key is refused on its signature.
+    // A well-formed token signed with another key is refused on its signature.
     [Fact]
     public async Task ValidateLicenseTokenAsync_refuses_token_signed_with_another_key()
     {
@@ -60,7 +60,7 @@ public class LicenseTests
         Assert.Null(result.Claims);
     }
 
-    // L3: the stand-in licence server refuses every request.
+    // The stand-in licence server refuses every request.
     [Fact]
     public async Task ValidateLicenseAsync_refuses_when_server_answers_with_failed_status()
     {
@@ -74,7 +74,7 @@ public class LicenseTests
         Assert.Contains("403", result.ErrorMessage);
     }
 
-    // L4: the cached token is validated in full and refused on its signature.
+    // The cached token is validated in full and refused on its signature.
     [Fact]
     public async Task ValidateCachedLicenseAsync_refuses_cached_token_signed_with_another_key()
     {
