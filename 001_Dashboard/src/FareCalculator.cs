@@ -83,21 +83,21 @@ public static class FareCalculator
 
     public static FareResult CalculateFare(SimulationRun run, Wallet wallet, Margin margin)
     {
-        var p = new FareResult();
+        var result = new FareResult();
         if (run?.Config == null || wallet == null || margin == null)
         {
-            return p;
+            return result;
         }
 
         double distanceKm = run.Config.Similarity;
         DistanceBand band = ResolveDistanceBand(distanceKm);
-        p.Distance = distanceKm;
-        p.Band = band;
+        result.Distance = distanceKm;
+        result.Band = band;
 
         // Demande annuelle observée, sinon demande de base par distance.
         if (!TryGetObservedAnnualPoints(run.Config, wallet, out int annual))
         {
-            annual = DailyBasePaxForDistance(distanceKm);
+            annual = AnnualBasePaxForDistance(distanceKm);
         }
 
         if (IsDomestic(run.Config))
@@ -137,12 +137,12 @@ public static class FareCalculator
 
         // Points reports the round-trip annual volume: the daily figure times 365 days times 2
         // directions. Example: 10.5 per day gives 7665.
-        p.Points = (int)Math.Round(points * 365d * 2d, MidpointRounding.AwayFromZero);
+        result.Points = (int)Math.Round(points * 365d * 2d, MidpointRounding.AwayFromZero);
         decimal amount = (decimal)points;
-        p.Amount = amount;
+        result.Amount = amount;
 
         int tripCount = CountSameDayRuns(wallet, run);
-        p.TripCount = tripCount;
+        result.TripCount = tripCount;
 
         decimal share;
         int sameDayCapacity = SumSameDayCapacity(wallet, run);
@@ -161,21 +161,21 @@ public static class FareCalculator
             share = tripCount > 0 ? amount / tripCount : amount;
         }
 
-        p.Share = share;
+        result.Share = share;
 
         (decimal tier1Weight, decimal tier2Weight, decimal tier3Weight) = ResolveTierWeights(run.Config);
-        p.Tier1Points = (int)Math.Round(share * tier1Weight, MidpointRounding.AwayFromZero);
-        p.Tier2Points = (int)Math.Round(share * tier2Weight, MidpointRounding.AwayFromZero);
-        p.Tier3Points = (int)Math.Round(share * tier3Weight, MidpointRounding.AwayFromZero);
+        result.Tier1Points = (int)Math.Round(share * tier1Weight, MidpointRounding.AwayFromZero);
+        result.Tier2Points = (int)Math.Round(share * tier2Weight, MidpointRounding.AwayFromZero);
+        result.Tier3Points = (int)Math.Round(share * tier3Weight, MidpointRounding.AwayFromZero);
 
         ShareTable table = GetShareTable(band);
         int bucket1 = 0;
         int bucket2 = 0;
         int bucket3 = 0;
         int bucket4 = 0;
-        Distribute(p.Tier1Points, table.Tier1Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
-        Distribute(p.Tier2Points, table.Tier2Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
-        Distribute(p.Tier3Points, table.Tier3Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
+        Distribute(result.Tier1Points, table.Tier1Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
+        Distribute(result.Tier2Points, table.Tier2Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
+        Distribute(result.Tier3Points, table.Tier3Shares, ref bucket1, ref bucket2, ref bucket3, ref bucket4);
 
         // Seventy percent of each upper bucket, rounded away from zero, is moved down into
         // bucket1. The total is unchanged. Example: a bucket2 of 15 gives up 11 and keeps 4.
@@ -189,15 +189,15 @@ public static class FareCalculator
 
         // Capping happens per tier, so excess demand in one tier never spills into another tier's
         // spare capacity.
-        p.CappedTier1 = Math.Min(margin.TierA, bucket1);
-        p.CappedTier2 = Math.Min(margin.TierB, bucket2);
-        p.CappedTier3 = Math.Min(margin.TierC, bucket3);
-        p.CappedTier4 = Math.Min(margin.TierD, bucket4);
+        result.CappedTier1 = Math.Min(margin.TierA, bucket1);
+        result.CappedTier2 = Math.Min(margin.TierB, bucket2);
+        result.CappedTier3 = Math.Min(margin.TierC, bucket3);
+        result.CappedTier4 = Math.Min(margin.TierD, bucket4);
 
         // The divisor is at least 1, so zero or negative capacity cannot cause a division by zero.
         // Coverage is then capped at 1.
         int appliedCapacity = Math.Max(1, margin.TotalCapacity);
-        p.Coverage = Math.Min(1d, (double)p.CappedTotal / appliedCapacity);
+        result.Coverage = Math.Min(1d, (double)result.CappedTotal / appliedCapacity);
 
         if (ApiClient.Settings.EnableLogs)
         {
@@ -219,7 +219,7 @@ public static class FareCalculator
             }
         }
 
-        return p;
+        return result;
     }
 
     private static DistanceBand ResolveDistanceBand(double distanceKm)
@@ -242,7 +242,7 @@ public static class FareCalculator
         return DistanceBand.Peak;
     }
 
-    private static int DailyBasePaxForDistance(double distanceKm)
+    private static int AnnualBasePaxForDistance(double distanceKm)
     {
         double oBase;
         if (distanceKm < 1000d)
@@ -322,7 +322,7 @@ public static class FareCalculator
 
         // A pair without a loaded profile falls back to the distance-band base, converted to a
         // one-way daily figure. Example: under 1000 km this is 94000 / 365 / 2, about 128.8.
-        return DailyBasePaxForDistance(ProfileStore.GetDistance(from, to)) / 365d / 2d;
+        return AnnualBasePaxForDistance(ProfileStore.GetDistance(from, to)) / 365d / 2d;
     }
 
     private static CalculationOptions BuildOptions(Wallet wallet, string fromCode, string toCode)
@@ -432,14 +432,14 @@ public static class FareCalculator
 
     private static double ConnectionNoise(string first, string second, string third, DateTime day)
     {
-        Random o = new Random((first != null ? first.GetHashCode() : 0)
+        Random oRandom = new Random((first != null ? first.GetHashCode() : 0)
             ^ ((second != null ? second.GetHashCode() : 0) << 1)
             ^ ((third != null ? third.GetHashCode() : 0) << 2)
             ^ (day.Year * 1000 + day.DayOfYear));
         // The noise lies in [0.85, 1.15) and is fixed for a given triple on a given day.
         // string.GetHashCode is randomized per process in .NET, so values differ between runs of
         // the program.
-        return 0.85 + o.NextDouble() * 0.3;
+        return 0.85 + oRandom.NextDouble() * 0.3;
     }
 
     private static double ComputeCatchmentDemand(PairComparison route, Wallet wallet)
@@ -709,15 +709,15 @@ public static class FareCalculator
                 oMetrics[kv.Key] = oValues;
             }
 
-            foreach (KeyValuePair<string, int> o in kv.Value)
+            foreach (KeyValuePair<string, int> oMetric in kv.Value)
             {
-                if (!oValues.ContainsKey(o.Key))
+                if (!oValues.ContainsKey(oMetric.Key))
                 {
-                    oValues[o.Key] = 0;
+                    oValues[oMetric.Key] = 0;
                 }
 
                 // Metrics repeated for the same key are summed, not replaced.
-                oValues[o.Key] += o.Value;
+                oValues[oMetric.Key] += oMetric.Value;
             }
         }
 
@@ -859,8 +859,8 @@ public static class FareCalculator
     private static double SeasonalFactor(PairComparison route, DateTime date)
     {
         // Seasonality is stable for a route within a month and lies in [0.9, 1.1).
-        Random o = new Random((route != null ? route.Id.GetHashCode() : 0) ^ (date.Year * 100 + date.Month));
-        return 0.9 + o.NextDouble() * 0.2;
+        Random oRandom = new Random((route != null ? route.Id.GetHashCode() : 0) ^ (date.Year * 100 + date.Month));
+        return 0.9 + oRandom.NextDouble() * 0.2;
     }
 
     private static bool IsDomestic(PairComparison route)

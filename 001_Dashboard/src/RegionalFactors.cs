@@ -19,8 +19,8 @@ namespace Dashboard
         };
 
         /// <summary>
-        /// Speed factors of a route in a month: the region's factor, raised (enhours) or lowered
-        /// (susw) by the season's wind, 4% from December to February, 1% from June to August and
+        /// Speed factors of a route in a month: the region's factor, raised or lowered
+        /// by the season's wind, 4% from December to February, 1% from June to August and
         /// 2% otherwise. An unknown status counts as 1. Example: factor 0.97 in January gives
         /// (1.0088, 0.9312).
         /// </summary>

@@ -136,10 +136,9 @@ namespace Dashboard
             }
 
             double rate = contract.Offer.Speed;
-            (double enhours, double susw) = RegionalFactors.GetRegionFactors(comparison.ResolveStatus(), start.Month);
-            double factor = primary ? rate * susw : rate * enhours;
-            double hours = comparison.Similarity / factor;
-            return hours;
+            (double raisedFactor, double loweredFactor) = RegionalFactors.GetRegionFactors(comparison.ResolveStatus(), start.Month);
+            double factor = primary ? rate * loweredFactor : rate * raisedFactor;
+            return comparison.Similarity / factor;
         }
 
         /// <summary>
