@@ -153,12 +153,12 @@ namespace Dashboard
             int savedCount = 0;
             if (contractCount > 0)
             {
-                BigInteger penalties = 0L;
+                BigInteger rentCharges = 0L;
                 foreach (Contract contract in wallet.Contracts)
                 {
                     if (contract.IsRented)
                     {
-                        penalties += new BigInteger(contract.MonthlyRent);
+                        rentCharges += new BigInteger(contract.MonthlyRent);
                     }
                 }
                 foreach (Contract contract in wallet.Contracts)
@@ -183,10 +183,10 @@ namespace Dashboard
                 }
                 FileLogger.Log(StringTable.dwm() + conditionCosts.ToString(StringTable.cmt()));
                 total += conditionCosts;
-                if (penalties > 0L)
+                if (rentCharges > 0L)
                 {
-                    FileLogger.Log(StringTable.dwn() + penalties.ToString(StringTable.cmt()));
-                    total += penalties;
+                    FileLogger.Log(StringTable.dwn() + rentCharges.ToString(StringTable.cmt()));
+                    total += rentCharges;
                 }
                 // Staff and saved counts are only worked out when there is at least one contract.
                 // With no contracts, headcount stays 0 and only the base and zero-count terms
@@ -303,13 +303,13 @@ namespace Dashboard
             FileLogger.Log(StringTable.dxu() + debt.ToString(StringTable.cmt()));
             FileLogger.Log(StringTable.dxd() + fixedCosts.ToString(StringTable.cmt()));
             FileLogger.Log(StringTable.dxv() + net.ToString(StringTable.cmt()));
-            decimal gajiPlusOutstanding = (decimal)lastOperatingCharges;
+            decimal operatingCharges = (decimal)lastOperatingCharges;
             // Adjustment = (debt - fixed costs) - last operating charges. It depends on
             // AccrueCharges having run earlier in the period. Otherwise it uses 0, or whatever
             // value was left over before.
-            decimal adjustment = net - gajiPlusOutstanding;
-            FileLogger.Log(StringTable.dwv() + gajiPlusOutstanding.ToString(StringTable.cmt()));
-            FileLogger.Log(StringTable.dxw() + (fixedCosts + gajiPlusOutstanding).ToString(StringTable.cmt()));
+            decimal adjustment = net - operatingCharges;
+            FileLogger.Log(StringTable.dwv() + operatingCharges.ToString(StringTable.cmt()));
+            FileLogger.Log(StringTable.dxw() + (fixedCosts + operatingCharges).ToString(StringTable.cmt()));
             FileLogger.Log(StringTable.dxx() + adjustment.ToString(StringTable.cmt()));
             decimal averageUsage = ComputeAverageUsage(wallet);
             // Falls back to zero when there were no draws, which avoids a division by zero.
@@ -419,12 +419,12 @@ namespace Dashboard
         {
             // Values outside int range are logged with the label and replaced by the nearest int
             // limit rather than throwing.
-            if (value > 2147483647L)
+            if (value > int.MaxValue)
             {
                 FileLogger.Log(label + StringTable.dhw() + value + StringTable.cvu() + int.MaxValue);
                 return int.MaxValue;
             }
-            if (value < -2147483648L)
+            if (value < int.MinValue)
             {
                 FileLogger.Log(label + StringTable.dhw() + value + StringTable.cvu() + int.MinValue);
                 return int.MinValue;
@@ -444,8 +444,7 @@ namespace Dashboard
             int month;
             if (wallet.Calendar == null)
             {
-                DateTime now = DateTime.Now;
-                month = now.Month;
+                month = DateTime.Now.Month;
             }
             else
             {

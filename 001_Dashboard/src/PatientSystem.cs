@@ -41,10 +41,10 @@ namespace Dashboard
             // running totals.
             if (contract.RemainingMinutes > 0)
             {
-                contract.RemainingMinutes -= 10;
-                contract.ActiveMinutes += 10;
-                contract.TotalActiveMinutes += 10;
-                double fuel = contract.BurnRate * 10.0;
+                contract.RemainingMinutes -= TickMinutes;
+                contract.ActiveMinutes += TickMinutes;
+                contract.TotalActiveMinutes += TickMinutes;
+                double fuel = contract.BurnRate * TickMinutes;
                 double fuelPrice = GetFuelPrice(contract);
                 decimal fuelCost = (decimal)(fuel * fuelPrice);
                 decimal routeFee = ComputeRouteFee(contract);
@@ -196,8 +196,8 @@ namespace Dashboard
                         // dividing by zero.
                         if (result.TotalPremium > 0m)
                         {
-                            decimal margin2 = profit / result.TotalPremium;
-                            FileLogger.Log($"{StringTable.dtp()}{contract.Name}{StringTable.dul()}{profit.ToString(StringTable.dbb())}{StringTable.dar()}{margin2.ToString(StringTable.ctf())}");
+                            decimal profitMargin = profit / result.TotalPremium;
+                            FileLogger.Log($"{StringTable.dtp()}{contract.Name}{StringTable.dul()}{profit.ToString(StringTable.dbb())}{StringTable.dar()}{profitMargin.ToString(StringTable.ctf())}");
                         }
                         else
                         {
@@ -307,7 +307,7 @@ namespace Dashboard
                     // At least one minute is used, so a zero or negative duration cannot divide by
                     // zero.
                     int minutes = (int)Math.Max(1.0, Math.Ceiling(run.Hours * 60.0));
-                    return fee / (decimal)minutes * 10m;
+                    return fee / (decimal)minutes * TickMinutes;
                 }
             }
             catch
@@ -443,8 +443,8 @@ namespace Dashboard
             // count reaches zero or goes below it.
             if (contract.TurnaroundMinutes > 0)
             {
-                contract.TurnaroundMinutes -= 10;
-                contract.IdleMinutes += 10;
+                contract.TurnaroundMinutes -= TickMinutes;
+                contract.IdleMinutes += TickMinutes;
             }
             if (contract.TurnaroundMinutes <= 0)
             {
@@ -579,7 +579,7 @@ namespace Dashboard
             // cleared, and the aircraft returns to idle.
             if (contract.MaintenanceMinutes > 0)
             {
-                contract.MaintenanceMinutes -= 10;
+                contract.MaintenanceMinutes -= TickMinutes;
                 if (contract.MaintenanceMinutes <= 0)
                 {
                     contract.MaintenanceMinutes = 0;

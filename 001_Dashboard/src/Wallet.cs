@@ -155,9 +155,9 @@ namespace Dashboard
                 // With no events at all, the estimate is the summed daily rates plus a
                 // ceiling-rounded share: 37% when owed, 17% otherwise. Example: rates 10 and 20
                 // owed give 30 + ceil(11.1) = 42.
-                int fallbackFuel = Contracts.Sum(e => owed ? (e.Offer?.FlightCrewRate ?? 0) : (e.Offer?.CabinCrewRate ?? 0));
-                int fallbackTime = (int)Math.Ceiling(fallbackFuel * (owed ? 0.37 : 0.17));
-                return fallbackFuel + fallbackTime;
+                int rateSum = Contracts.Sum(e => owed ? (e.Offer?.FlightCrewRate ?? 0) : (e.Offer?.CabinCrewRate ?? 0));
+                int rateShare = (int)Math.Ceiling(rateSum * (owed ? 0.37 : 0.17));
+                return rateSum + rateShare;
             }
 
             int totalTotal = 0;
@@ -179,7 +179,7 @@ namespace Dashboard
                     var acts = Events.Where(x => x != null && x.Region == e && !x.IsLocked && x.StartTime.Date == current).ToList();
                     if (acts.Count > 0)
                     {
-                        int rollDurationDays = 0;
+                        int dayRate = 0;
                         bool isRollOver = false;
                         foreach (var act in acts)
                         {
@@ -195,13 +195,13 @@ namespace Dashboard
                             if (h > 12) { f = 2; t = 4; }
                             else if (h > 8) { f = 1; t = 2; }
                             
-                            int tht = dailyF + (owed ? f : t);
-                            if (tht > rollDurationDays) rollDurationDays = tht;
+                            int adjustedRate = dailyF + (owed ? f : t);
+                            if (adjustedRate > dayRate) dayRate = adjustedRate;
                         }
 
                         // Each event adds 0.75h turnaround. Example: events of 9h and 3h give
                         // 13.5h.
-                        double totalHoursInDay = acts.Sum(x => (double)(x.Hours + 0.75)); // Add ~45min turnaround per flight
+                        double totalHoursInDay = acts.Sum(x => x.Hours + 0.75); // Add ~45min turnaround per flight
                         sumH += totalHoursInDay;
                         double minRestHrs = owed ? 10.0 : 11.0;
                         // Check-ins are hours divided by the rest threshold, at least 1 and
@@ -211,9 +211,9 @@ namespace Dashboard
                         
                         // The day's cost is the adjusted rate times the check-ins. The contract
                         // keeps its most expensive day and its highest rate separately.
-                        int dailyTotal = rollDurationDays * dayCheckInTime;
+                        int dailyTotal = dayRate * dayCheckInTime;
                         if (dailyTotal > maxD) maxD = dailyTotal;
-                        if (rollDurationDays > maxT) maxT = rollDurationDays;
+                        if (dayRate > maxT) maxT = dayRate;
                     }
                 }
                 double weeklyRestHrs = owed ? 50.0 : 55.0;
@@ -257,8 +257,8 @@ namespace Dashboard
                 Contract contract = ContractFactory.Create(this, offer, name);
 
                 // A negative or missing Capacity is clamped to 0 before it becomes the margin.
-                int cph = Math.Max(0, offer?.Capacity ?? 0);
-                FeeCalculator.SetAdjustedFees(contract, new Margin(cph, 0, 0, 0));
+                int capacity = Math.Max(0, offer?.Capacity ?? 0);
+                FeeCalculator.SetAdjustedFees(contract, new Margin(capacity, 0, 0, 0));
 
                 Contracts.Add(contract);
 
@@ -279,8 +279,8 @@ namespace Dashboard
             {
                 Contract contract = ContractFactory.Create(this, offer, name);
 
-                int cph = Math.Max(0, offer?.Capacity ?? 0);
-                FeeCalculator.SetAdjustedFees(contract, new Margin(cph, 0, 0, 0));
+                int capacity = Math.Max(0, offer?.Capacity ?? 0);
+                FeeCalculator.SetAdjustedFees(contract, new Margin(capacity, 0, 0, 0));
 
                 contract.IsRented = true;
 
