@@ -54,7 +54,7 @@ namespace Dashboard
                 return;
             }
 
-            DateTime eRealStart = DateTime.UtcNow;
+            DateTime realStart = DateTime.UtcNow;
 
             state.startDate = wallet.Calendar.ToDateTime();
             // 03:00 matches the hour at which the monthly billing below runs, so the final month's
@@ -65,7 +65,7 @@ namespace Dashboard
             state.endDate = state.firstMonthEnd.AddMonths(state.monthCount - 1);
 
             state.lastPercent = -1;
-            state.lastOverallPercent = -1;
+            state.lastMonthsDone = -1;
             state.lastReportTime = DateTime.MinValue;
 
             int i = 0;
@@ -112,7 +112,7 @@ namespace Dashboard
 
             ReportProgress(state.endDate, true, ref state);
 
-            TimeSpan duration = DateTime.UtcNow - eRealStart;
+            TimeSpan duration = DateTime.UtcNow - realStart;
             WriteToFile
                 ($"{StringTable.dys()}{state.monthCount}{StringTable.dyt()}{duration:mm\\:ss\\:fff}{StringTable.dyu()}{runSystems}{StringTable.cme()}");
         }
@@ -140,20 +140,20 @@ namespace Dashboard
                 }
             }
 
-            int p2 = ComputePercentElapsed(state.startDate, state.endDate, current);
-            int p3 = CountMonthsWithin(state.firstMonthEnd, current, state.monthCount);
+            int percent = ComputePercentElapsed(state.startDate, state.endDate, current);
+            int monthsDone = CountMonthsWithin(state.firstMonthEnd, current, state.monthCount);
 
-            if ((force == false) && (p2 == state.lastPercent) && (p3 == state.lastOverallPercent))
+            if ((force == false) && (percent == state.lastPercent) && (monthsDone == state.lastMonthsDone))
             {
                 return;
             }
 
             {
-                state.lastPercent = p2;
-                state.lastOverallPercent = p3;
+                state.lastPercent = percent;
+                state.lastMonthsDone = monthsDone;
                 state.lastReportTime = now;
 
-                state.progress.Report(new ProgressInfo(p2, p3, state.monthCount, current));
+                state.progress.Report(new ProgressInfo(percent, monthsDone, state.monthCount, current));
             }
         }
 
@@ -208,26 +208,26 @@ namespace Dashboard
             public DateTime endDate;
             public DateTime firstMonthEnd;
             public int lastPercent;
-            public int lastOverallPercent;
+            public int lastMonthsDone;
         }
 
         public readonly struct ProgressInfo
         {
             private readonly int percent;
-            private readonly int overallPercent;
+            private readonly int monthsDone;
             private readonly int monthsTotal;
             private readonly DateTime timestamp;
 
-            public ProgressInfo(int percent, int overallPercent, int monthsTotal, DateTime timestamp)
+            public ProgressInfo(int percent, int monthsDone, int monthsTotal, DateTime timestamp)
             {
                 this.percent = percent;
-                this.overallPercent = overallPercent;
+                this.monthsDone = monthsDone;
                 this.monthsTotal = monthsTotal;
                 this.timestamp = timestamp;
             }
 
             public int Percent => percent;
-            public int OverallPercent => overallPercent;
+            public int MonthsDone => monthsDone;
             public int MonthsTotal => monthsTotal;
             public DateTime Timestamp => timestamp;
         }

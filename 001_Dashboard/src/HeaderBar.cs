@@ -115,7 +115,7 @@ namespace Dashboard {
 				// form is shown.
 				this.menuForm.StartPosition=System.Windows.Forms.FormStartPosition.Manual;
 				this.menuForm.Location=menuLocation;
-				this.menuForm.yq(AppState.Warnings);
+				this.menuForm.ShowWarnings(AppState.Warnings);
 				this.menuForm.Show();
 			} else {
 				this.menuForm.Close();

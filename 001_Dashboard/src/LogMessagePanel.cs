@@ -20,10 +20,10 @@ namespace Dashboard
         }
 
         /// <summary>
-        /// Each entry must be "status|message"; an entry without a '|' makes array[1] throw
+        /// Each entry must be "status|message"; an entry without a '|' makes parts[1] throw
         /// IndexOutOfRangeException. Text after a second '|' is dropped.
         /// </summary>
-        public void ShowMessages(List<string> contractPassengers)
+        public void ShowMessages(List<string> entries)
         {
             // Disposes old labels first (disposing removes each from the panel), so each call
             // replaces the list rather than appending; an empty list leaves the panel blank.
@@ -32,11 +32,11 @@ namespace Dashboard
                 messagePanel.Controls[0].Dispose();
             }
 
-            foreach (string contractPassenger in contractPassengers)
+            foreach (string entry in entries)
             {
-                string[] array = contractPassenger.Split('|');
-                string status = array[0];
-                string message = array[1];
+                string[] parts = entry.Split('|');
+                string status = parts[0];
+                string message = parts[1];
                 Color backColor = Color.LightGray;
                 Color foreColor = Color.Black;
                 // Matched statuses map to green, amber or red; any other status falls through to

@@ -26,7 +26,7 @@ namespace Dashboard
         /// <summary>
         /// Shows the given "status|message" entries, replacing what was listed before.
         /// </summary>
-        public void yq(List<string> warnings)
+        public void ShowWarnings(List<string> warnings)
         {
             messages.ShowMessages(warnings);
         }
