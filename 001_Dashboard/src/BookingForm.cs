@@ -189,14 +189,14 @@ namespace Dashboard
 
             // Regions are trimmed and compared case-insensitively. "Europe" and " europe" become
             // one entry, and the first spelling seen is the one kept.
-            foreach (var continent in ProfileStore.Entries.Values
+            foreach (var region in ProfileStore.Entries.Values
                          .Where(entry => entry != null && !string.IsNullOrWhiteSpace(entry.Region))
                          .Select(entry => entry.Region.Trim())
                          .Distinct(StringComparer.OrdinalIgnoreCase)
                          .OrderBy(name => name, StringComparer.OrdinalIgnoreCase)
                          .ToList())
             {
-                regionComboBox.Items.Add(continent);
+                regionComboBox.Items.Add(region);
             }
 
             if (regionComboBox.Items.Count > 0)

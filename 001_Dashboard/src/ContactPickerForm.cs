@@ -175,33 +175,33 @@ namespace Dashboard
         {
             var byKey = new Dictionary<string, Station>(StringComparer.OrdinalIgnoreCase);
 
-            string oi = origin?.IataCode?.Trim();
-            string oo = origin?.Icao?.Trim();
+            string originIata = origin?.IataCode?.Trim();
+            string originIcao = origin?.Icao?.Trim();
 
-            foreach (var a in candidates ?? Enumerable.Empty<Station>())
+            foreach (var candidate in candidates ?? Enumerable.Empty<Station>())
             {
-                if (a == null) continue;
+                if (candidate == null) continue;
 
-                string ai = a.IataCode?.Trim();
-                string ao = a.Icao?.Trim();
+                string candidateIata = candidate.IataCode?.Trim();
+                string candidateIcao = candidate.Icao?.Trim();
 
                 // 출발공항과 동일한 공항은 제외
-                if (!string.IsNullOrWhiteSpace(oi) && !string.IsNullOrWhiteSpace(ai) && string.Equals(oi, ai, StringComparison.OrdinalIgnoreCase))
+                if (!string.IsNullOrWhiteSpace(originIata) && !string.IsNullOrWhiteSpace(candidateIata) && string.Equals(originIata, candidateIata, StringComparison.OrdinalIgnoreCase))
                     continue;
                 // Checked separately from IATA so a candidate is still excluded when only the ICAO
                 // codes are present on both sides. An origin with both codes blank excludes
                 // nothing.
-                if (!string.IsNullOrWhiteSpace(oo) && !string.IsNullOrWhiteSpace(ao) && string.Equals(oo, ao, StringComparison.OrdinalIgnoreCase))
+                if (!string.IsNullOrWhiteSpace(originIcao) && !string.IsNullOrWhiteSpace(candidateIcao) && string.Equals(originIcao, candidateIcao, StringComparison.OrdinalIgnoreCase))
                     continue;
 
                 // Key fallback means a station known only by ICAO and another known by IATA never
                 // collide, even if they are the same place; the dictionary ignores case, so "icn"
                 // and "ICN" count as one.
-                string key = !string.IsNullOrWhiteSpace(ai) ? ai : ao;
+                string key = !string.IsNullOrWhiteSpace(candidateIata) ? candidateIata : candidateIcao;
                 if (string.IsNullOrWhiteSpace(key)) continue;
 
                 if (!byKey.ContainsKey(key))
-                    byKey.Add(key, a);
+                    byKey.Add(key, candidate);
             }
 
             // 표시만 도시→IATA→이름으로 안정 정렬

@@ -200,8 +200,8 @@ namespace Dashboard
                     // Offer.Range is at least 6000, otherwise 35000. Example: one paid contract with
                     // MonthlyRent 100000 and Capacity 300, plus one unpaid contract with Capacity 100 and Range 5000,
                     // gives cost 100000 + 65000 + 35000 = 200000.
-                    var expensiveRange = contract.Offer.Capacity >= 250 || !(contract.Offer.Range < 6000);
-                    fees += expensiveRange ? 65000m : 35000m;
+                    var higherFee = contract.Offer.Capacity >= 250 || !(contract.Offer.Range < 6000);
+                    fees += higherFee ? 65000m : 35000m;
                 }
             }
 

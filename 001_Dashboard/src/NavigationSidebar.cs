@@ -140,16 +140,16 @@ namespace Dashboard
         /// </summary>
         private void ResetButtonColors(Control control)
         {
-            foreach (Control control2 in control.Controls)
+            foreach (Control child in control.Controls)
             {
-                if (control2 is Guna2Button guna2Button)
+                if (child is Guna2Button button)
                 {
-                    guna2Button.FillColor = Color.FromArgb(30, 40, 70);
+                    button.FillColor = Color.FromArgb(30, 40, 70);
                 }
 
-                if (control2.HasChildren)
+                if (child.HasChildren)
                 {
-                    ResetButtonColors(control2);
+                    ResetButtonColors(child);
                 }
             }
         }
@@ -203,16 +203,16 @@ namespace Dashboard
         /// </summary>
         private static void SetButtonsEnabled(Control control, bool enabled)
         {
-            foreach (Control control2 in control.Controls)
+            foreach (Control child in control.Controls)
             {
-                if (control2 is Guna2Button guna2Button)
+                if (child is Guna2Button button)
                 {
-                    guna2Button.Enabled = enabled;
+                    button.Enabled = enabled;
                 }
 
-                if (control2.HasChildren)
+                if (child.HasChildren)
                 {
-                    SetButtonsEnabled(control2, enabled);
+                    SetButtonsEnabled(child, enabled);
                 }
             }
         }

@@ -204,8 +204,7 @@ public partial class ReceiptForm : Form
                 return;
             }
 
-            var margin = FeeCalculator.GetAdjustedFees(_contract);
-            statusLabel.Text = margin.TotalCapacity.ToString(numberFormat);
+            statusLabel.Text = FeeCalculator.GetAdjustedFees(_contract).TotalCapacity.ToString(numberFormat);
         }
 
         // The figure is recomputed only when the editor returns OK, so a cancelled edit leaves the
