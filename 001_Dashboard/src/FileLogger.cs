@@ -79,7 +79,7 @@ namespace Dashboard
                 if (runSystems)
                 {
                     ReminderScheduler.RunForOwner(wallet);
-                    PatientSystem.ProcessPatients(wallet);
+                    PatientSystem.ProcessFleet(wallet);
 
                     // Monthly billing runs at 03:00 on day 1. It skips the first month, January
                     // 2026, because no previous period exists to close. This check reads

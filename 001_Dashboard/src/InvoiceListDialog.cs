@@ -97,7 +97,7 @@ namespace Dashboard
             var contract = SelectedContract;
             if (contract == null) return;
 
-            if (PatientSystem.TryDispatchPatient(contract))
+            if (PatientSystem.TryDispatchMaintenance(contract))
             {
                 RefreshItem(fleetList.SelectedItems[0]);
                 return;

@@ -11,7 +11,7 @@ namespace Dashboard
     {
         private const int TickMinutes = 10;
 
-        public static void ProcessPatients(Wallet wallet)
+        public static void ProcessFleet(Wallet wallet)
         {
             foreach (Contract contract in wallet.Contracts)
             {
@@ -59,7 +59,7 @@ namespace Dashboard
                 // The hour counters rise only when ActiveMinutes crosses a whole hour. Because
                 // each tick adds 10, this happens every sixth tick, provided ActiveMinutes started
                 // on a multiple of 10. Counters A to D feed the maintenance thresholds in
-                // UpdateWaitReason.
+                // UpdatePendingCheck.
                 if (contract.ActiveMinutes % 60 == 0)
                 {
                     contract.TotalHours++;
@@ -466,7 +466,7 @@ namespace Dashboard
             {
                 return;
             }
-            UpdateWaitReason(contract);
+            UpdatePendingCheck(contract);
             if (contract.PendingCheck != null && contract.State == Contract.ChargeKind.Idle)
             {
                 Wallet wallet = AppState.Simulation;
@@ -487,7 +487,7 @@ namespace Dashboard
             }
         }
 
-        public static void UpdateWaitReason(Contract contract)
+        public static void UpdatePendingCheck(Contract contract)
         {
             if (contract == null || contract.Offer == null)
             {
@@ -523,7 +523,7 @@ namespace Dashboard
         /// CheckMaintenance but does not wait for open runs to clear. It returns true only when
         /// maintenance was started.
         /// </summary>
-        public static bool TryDispatchPatient(Contract contract)
+        public static bool TryDispatchMaintenance(Contract contract)
         {
             if (contract == null || contract.Offer == null)
             {
@@ -585,7 +585,7 @@ namespace Dashboard
                     contract.MaintenanceMinutes = 0;
                     string check = contract.PendingCheck;
                     // Each check resets its own counter and every lighter one. This matches the
-                    // order in UpdateWaitReason, so a heavier check also satisfies the lighter
+                    // order in UpdatePendingCheck, so a heavier check also satisfies the lighter
                     // ones.
                     if (check == StringTable.cnl())
                     {

@@ -218,14 +218,14 @@ namespace Dashboard.Tests
             AppState.Simulation = wallet;
             string[] names = { StringTable.cnl(), StringTable.cnm(), StringTable.cnn(), StringTable.cno() };
 
-            PatientSystem.ProcessPatients(wallet);
+            PatientSystem.ProcessFleet(wallet);
             Assert.Equal(Contract.ChargeKind.Maintenance, plane.State);
             Assert.Equal(names[check - 'A'], plane.PendingCheck);
             Assert.Equal(100 - (check - 'A' + 1), (long)wallet.Coins);
 
             for (int i = 0; i < 10000 && plane.State == Contract.ChargeKind.Maintenance; i++)
             {
-                PatientSystem.ProcessPatients(wallet);
+                PatientSystem.ProcessFleet(wallet);
             }
             Assert.Equal(new[] { a, b, c, d }, new[] { plane.CounterA, plane.CounterB, plane.CounterC, plane.CounterD });
             Assert.Equal(Contract.ChargeKind.Idle, plane.State);
@@ -240,7 +240,7 @@ namespace Dashboard.Tests
             wallet.Contracts.Add(plane);
             AppState.Simulation = wallet;
 
-            PatientSystem.ProcessPatients(wallet);
+            PatientSystem.ProcessFleet(wallet);
 
             Assert.Equal(Contract.ChargeKind.Idle, plane.State);
             Assert.Equal(0, plane.IdleMinutes);
